@@ -1,0 +1,18 @@
+using SD.Tools.OCCI.Logging;
+using System.Reflection;
+
+namespace Melviria.EvriroXML
+{
+    public static class VersionInfo_DorroDex
+    {
+        /// <summary>
+        /// Returns the assembly that contains this method, so the reported version is this
+        /// library's and not the host application's.
+        /// </summary>
+        public static Assembly GetInfo()
+        {
+            Assembly AssemblyInfo = Assembly.GetExecutingAssembly();
+            return (AssemblyInfo);
+        }
+    }
+}
