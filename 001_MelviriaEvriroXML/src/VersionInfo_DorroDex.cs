@@ -1,4 +1,3 @@
-using SD.Tools.OCCI.Logging;
 using System.Reflection;
 
 namespace Melviria.EvriroXML

@@ -169,8 +169,8 @@ namespace Melviria.EvriroXML
                     if (!tempFound)
                     {
                         // Begin- en einddatum periode bepalen
-                        DateTime beginDatum_Periode = Methods.DeterminePeriodeDates(this.DeclarationType, Enums.DateType.datum_Begin, this.Year, period);
-                        DateTime eindDatum_Periode = Methods.DeterminePeriodeDates(this.DeclarationType, Enums.DateType.datum_Eind, this.Year, period);
+                        DateTime beginDatum_Periode = Methods.DeterminePeriodeDates(this.DeclarationType, Enums.DateType.StartDate, this.Year, period);
+                        DateTime eindDatum_Periode = Methods.DeterminePeriodeDates(this.DeclarationType, Enums.DateType.EndDate, this.Year, period);
 
                         // DatumIngang must be an eight-character ddMMyyyy text; an empty or
                         // shorter value throws, and the catch below then skips the remaining

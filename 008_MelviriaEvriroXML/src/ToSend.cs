@@ -284,7 +284,7 @@ namespace Melviria.EvriroXML
                     // with the end date of the period, formatted as ddMMyyyy.
                     if (!sended && DatumUitDienst != "")
                     {
-                        eind = Methods.DeterminePeriodeDates(DeclarationType, Enums.DateType.Ending, Year, Convert.ToInt32(lp.AfwijkendLoontijdvak.Periode)).ToString("ddMMyyyy");
+                        eind = Methods.DeterminePeriodeDates(DeclarationType, Enums.DateType.EndDate, Year, Convert.ToInt32(lp.AfwijkendLoontijdvak.Periode)).ToString("ddMMyyyy");
                         sended = k_Sended.Loonperiodes.ContainsKey(lp.AfwijkendLoontijdvak.BegindatumAfwLTV + "|" + eind);
                     }
 

@@ -254,7 +254,7 @@ namespace Melviria.EvriroXML
                             // This is the full end date of the period, in the ddMMyyyy format the
                             // keys use, and it is compared with the new booking when the
                             // out-of-service date was removed.
-                            datumEndPeriode = Methods.DeterminePeriodeDates(DeclarationType, Enums.DateType.end, Year, Convert.ToInt32(lp.AfwijkendLoontijdvak.Periode)).ToString("ddMMyyyy");
+                            datumEndPeriode = Methods.DeterminePeriodeDates(DeclarationType, Enums.DateType.EndDate, Year, Convert.ToInt32(lp.AfwijkendLoontijdvak.Periode)).ToString("ddMMyyyy");
                             if (k_ToSend.Loonperiodes.ContainsKey(lp.AfwijkendLoontijdvak.BegindatumAfwLTV + "|" + datumEndPeriode) == true)
                             {
                                 Log.Messages.Add("Voor de persoon(BSN:" + BSN + " LoonNr:" + LoonNr + ") is er een intrekking en opboeking voor periode " + lp.AfwijkendLoontijdvak.Periode + " (dit treedt o.a. op bij het verwijderen van een uitdienst datum). Het is niet mogelijk om dit te gelijk af te handelen,  daarom zal in deze aangifte alleen de intrekking verwerkt worden, u zult nadat deze aangifte goed bevonden is door Evriro een aanvullende aangifte moeten doen voor deze periode. Mocht u dit vergeten dan wordt dit automatisch verwerkt in de aangifte van de volgende periode.\r\n U ZULT VOOR DAT U DE AANGIFTE VERSTUURD CONTACT MOETEN OP NEMEN MET EVRIRO OM BIJ DEZE PERSOON DE UITDIENST DATUM TE LATEN AANPASSEN!!! \r\n (doet u dit niet dan zal een afkeur bericht ontvangen met een 1008 fout code.)\r\n");

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using Melviria.EvriroXML.Structs;
+using static Melviria.EvriroXML.Structs;
 
 namespace Melviria.EvriroXML
 {
@@ -774,17 +774,17 @@ namespace Melviria.EvriroXML
                         switch (ruleName)
                         {
                             case "Premie.CodeFonds":
-                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.Fondscode);
+                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.CodeFonds);
                                 if (!result) { result = (Rules[ruleName].Verplicht) ? false : (value == "" ? true : false); }
                                 if (!result) { Log.Messages.Add("LijstControle:CodeFonds (" + value + ") " + Subtract(elementName, "Persoon")); }
                                 break;
                             case "Premie.CodeDeelfonds":
-                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.Deelfondscode);
+                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.CodeDeelfonds);
                                 if (!result) { result = (Rules[ruleName].Verplicht) ? false : (value == "" ? true : false); }
                                 if (!result) { Log.Messages.Add("LijstControle:CodeDeelfonds (" + value + ") " + Subtract(elementName, "Persoon")); }
                                 break;
                             case "Premie.NaamDeelfonds":
-                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.Naam);
+                                result = CodeProperty.FondsenTabel.ContainsKey(value, Enums.FondsenTabelVelden.NaamDeelfonds);
                                 if (!result) { result = (Rules[ruleName].Verplicht) ? false : (value == "" ? true : false); }
                                 if (!result) { Log.Messages.Add("LijstControle:NaamDeelfonds (" + value + ") " + Subtract(elementName, "Persoon")); }
                                 break;

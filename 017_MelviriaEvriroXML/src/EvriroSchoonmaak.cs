@@ -4,9 +4,6 @@ using System.IO;
 using System.Reflection;
 using Melviria;
 using Global;
-using DataAccessLayer;
-using Object;
-using SMPCore;
 using System.Diagnostics;
 
 namespace Melviria.EvriroXML

@@ -1,5 +1,3 @@
-using SD.Tools.OCCI.AppSettings;
-using SD.Tools.OCCI.XMLValidation;
 
 
 namespace Melviria.EvriroXML.DorroDex

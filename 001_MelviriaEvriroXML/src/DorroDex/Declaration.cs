@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Melviria;
-using Melviria.EvriroXML.DorroDex.Enums;
+using static Melviria.EvriroXML.Enums;
 
 namespace Melviria.EvriroXML.DorroDex
 {

@@ -249,8 +249,8 @@ namespace Melviria.EvriroXML.DorroDex
                 }
                 else
                 {
-                    ltv.BegindatumLTV = (Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.Start, this.Year, this.Period)).ToString("ddMMyyyy");
-                    ltv.EinddatumLTV = (Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.End, this.Year, this.Period)).ToString("ddMMyyyy");
+                    ltv.BegindatumLTV = (Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.StartDate, this.Year, this.Period)).ToString("ddMMyyyy");
+                    ltv.EinddatumLTV = (Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.EndDate, this.Year, this.Period)).ToString("ddMMyyyy");
                 }
                 ltv.Periode = this.Period.ToString();
                 return true;
@@ -634,8 +634,8 @@ namespace Melviria.EvriroXML.DorroDex
 
                 //Adjust the Periode startdate and enddate, because the period dates are based on an ECP period,
                 //and some declarations are based on website reports, wich have a different startdate and enddate.
-                DateTime ReportStart = Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.Start, this.Year, periode);
-                DateTime ReportEnd = Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.End, this.Year, periode);
+                DateTime ReportStart = Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.StartDate, this.Year, periode);
+                DateTime ReportEnd = Methods.DeterminePeriodeDates(this._DeclarationType, Melviria.EvriroXML.Enums.DateType.EndDate, this.Year, periode);
 
                 //DateTime(start) of AV that needs to be added to Evriro.
                 DateTime Start_Div_AV = new DateTime(Convert.ToInt32(k.DatumIngang.Substring(4, 4)), Convert.ToInt32(k.DatumIngang.Substring(2, 2)), Convert.ToInt32(k.DatumIngang.Substring(0, 2)));
@@ -707,12 +707,12 @@ namespace Melviria.EvriroXML.DorroDex
 
                         // Both pension-age outcomes mark the period for splitting. The list is
                         // kept free of duplicates.
-                        if (SplitPeriod == Melviria.EvriroXML.Enums.PayperiodType._66)
+                        if (SplitPeriod == Melviria.EvriroXML.Enums.PayperiodType.Withoutpension)
                         {
                             if (!Log.ToBeSplitPeriods.Contains(lp.TreeStructKey))
                                 Log.ToBeSplitPeriods.Add(lp.TreeStructKey);
                         }
-                        else if (SplitPeriod == Melviria.EvriroXML.Enums.PayperiodType._65)
+                        else if (SplitPeriod == Melviria.EvriroXML.Enums.PayperiodType.PartlyWithpension)
                         {
                             if (!Log.ToBeSplitPeriods.Contains(lp.TreeStructKey))
                                 Log.ToBeSplitPeriods.Add(lp.TreeStructKey);
@@ -937,7 +937,7 @@ namespace Melviria.EvriroXML.DorroDex
                                 prem.TreeStructKey = lp.TreeStructKey + ";" + prem.CodeDeelfonds;
                                 // When the code is not in FondsenTabel, CodeFonds and
                                 // NaamDeelfonds stay unset.
-                                if (CodeProperty.FondsenTabel.ContainsKey(prem.CodeDeelfonds, Melviria.EvriroXML.Enums.FondsenTabelVelden.naam))
+                                if (CodeProperty.FondsenTabel.ContainsKey(prem.CodeDeelfonds, Melviria.EvriroXML.Enums.FondsenTabelVelden.CodeDeelfonds))
                                 {
                                     prem.CodeFonds = CodeProperty.FondsenTabel[prem.CodeDeelfonds].ToFonds();
                                     prem.NaamDeelfonds = CodeProperty.FondsenTabel[prem.CodeDeelfonds].ToNaam();

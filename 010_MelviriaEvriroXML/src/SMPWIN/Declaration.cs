@@ -7,7 +7,6 @@ using System.IO;
 using System.Windows.Forms;
 //Common
 using Melviria;
-using Melviria.EvriroXML.Kengetallen;
 using System.Data.SqlClient;
 
 namespace Melviria.EvriroXML.SMPWIN

@@ -1,17 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Melviria.EvriroXML.Global.Declaration;
-using Melviria.EvriroXML.Zending;
-using Melviria.EvriroXML.Zending.Enums;
-using Melviria.EvriroXML.Zending.Werkgever;
-using Melviria.EvriroXML.Zending.Werkgever.ArbeidsVerhouding;
-using Melviria.EvriroXML.Zending.Werkgever.Persoon;
-using Melviria.EvriroXML.Zending.Werkgever.Persoon.LoonPeriode;
-using Melviria.EvriroXML.Zending.Werkgever.Persoon.LoonPeriode.Premie;
-using Melviria.EvriroXML.Global;
-using Melviria.EvriroXML.Global.Declaration.SMPWIN;
-using Melviria.EvriroXML.Global.Validate;
 
 namespace Melviria.EvriroXML.SMPWIN
 {
@@ -268,8 +257,8 @@ namespace Melviria.EvriroXML.SMPWIN
             {
                 // Both dates are formatted as ddMMyyyy. Later code parses that layout back using
                 // Substring(0,2) for the day, (2,2) for the month and (4,4) for the year.
-                ltv.BegindatumLTV = Melviria.EvriroXML.Global.Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.Van, Year, Period).ToString("ddMMyyyy");
-                ltv.EinddatumLTV = Melviria.EvriroXML.Global.Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.Tot, Year, Period).ToString("ddMMyyyy");
+                ltv.BegindatumLTV = Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.StartDate, Year, Period).ToString("ddMMyyyy");
+                ltv.EinddatumLTV = Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.EndDate, Year, Period).ToString("ddMMyyyy");
                 ltv.Periode = Period.ToString();
 
                 result = true;
@@ -319,7 +308,7 @@ namespace Melviria.EvriroXML.SMPWIN
                     #endregion
                     else
                     {
-                        Melviria.EvriroXML.Zending.Werkgever.Persoon.Persoon p_ToSend = null;
+                        Melviria.EvriroXML.Persoon p_ToSend = null;
 
                         #region Dubbele BSN invoegen kan niet
 
@@ -333,7 +322,7 @@ namespace Melviria.EvriroXML.SMPWIN
                             p_ToSend.LoonNr = row["LoonNr"].ToString();
                             p_ToSend.LoonNrExtern = row["LoonNrExtern"].ToString(); // NIET VERWERKEN IN DECLARATIE
                             p_ToSend.Geboortedatum = (row["Geboortedatum"].ToString() != "") ? Convert.ToDateTime(row["Geboortedatum"]).ToString("ddMMyyyy") : "";
-                            p_ToSend.BurgerlijkeStaat = Melviria.EvriroXML.Zending.Enums.Association.BurgerlijkeStaat(row["BurgerlijkeStaat"].ToString());
+                            p_ToSend.BurgerlijkeStaat = Melviria.EvriroXML.Association.BurgerlijkeStaat(row["BurgerlijkeStaat"].ToString());
                             p_ToSend.Geslacht = row["Geslacht"].ToString();
 // ReSharper disable once IdentifierTypo
                             p_ToSend.Naam = row["Naam"].ToString();
@@ -552,7 +541,7 @@ namespace Melviria.EvriroXML.SMPWIN
                     // CodeInvloedVerzekeringsplicht is upper-cased, so lower-case source codes are
                     // sent the same as upper-case ones.
                     a_ToSend__.CodeInvloedVerzekeringsplicht = row["CodeInvloedVerzekeringsplicht"].ToString().ToUpper();
-                    a_ToSend__.ContractUrenPerWeek = Melviria.EvriroXML.Global.Methods.ToUUMM(row["ContractUrenPerWeek"].ToString());
+                    a_ToSend__.ContractUrenPerWeek = Methods.ToUUMM(row["ContractUrenPerWeek"].ToString());
 
 
 
@@ -611,8 +600,8 @@ namespace Melviria.EvriroXML.SMPWIN
                     #region Datum polishing
 
                     currentPeriode = Convert.ToInt32(row["Periode"]);
-                    DateTime d_Begin = Melviria.EvriroXML.Global.Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.Van, Year, currentPeriode);
-                    DateTime d_Eind = Melviria.EvriroXML.Global.Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.Tot, Year, currentPeriode);
+                    DateTime d_Begin = Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.StartDate, Year, currentPeriode);
+                    DateTime d_Eind = Methods.DeterminePeriodeDates(_DeclarationType, Enums.DateType.EndDate, Year, currentPeriode);
 
                     DateTime k_DatumIngang = new DateTime(Convert.ToInt32(k.DatumIngang.Substring(4, 4)), Convert.ToInt32(k.DatumIngang.Substring(2, 2)), Convert.ToInt32(k.DatumIngang.Substring(0, 2)));
 
@@ -677,11 +666,11 @@ namespace Melviria.EvriroXML.SMPWIN
                             // throws and the catch treats the row as a duplicate period.
                             Enums.PayperiodType PP = Methods.CheckPeriodWithinPension(new DateTime(Convert.ToInt32(geboorteDatum.Substring(4, 4)), Convert.ToInt32(geboorteDatum.Substring(2, 2)), Convert.ToInt32(geboorteDatum.Substring(0, 2))), d_Begin, d_Eind, Year);
 
-                            if (PP == Enums.PayperiodType.Splitperiode)
+                            if (PP == Enums.PayperiodType.PartlyWithpension)
                             {
                                 if (!Log.ToBeSplitPeriods.Contains(currentLP.TreeStructKey)) Log.ToBeSplitPeriods.Add(currentLP.TreeStructKey);
                             }
-                            else if (PP == Enums.PayperiodType.Voor65Na65)
+                            else if (PP == Enums.PayperiodType.Withoutpension)
                             {
                                 if (!Log.ToBeSplitPeriods.Contains(currentLP.TreeStructKey)) Log.ToBeSplitPeriods.Add(currentLP.TreeStructKey);
                             }
@@ -693,7 +682,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         currentLP.AantalDagenWFSV = row["AantalDagenWFSV"].ToString();
                         currentLP.PensioengevendLoon = row["PensioengevendLoon"].ToString();
                         currentLP.UitbetaaldeUren = row["UitbetaaldeUren"].ToString();
-                        currentLP.SoortRegel = Melviria.EvriroXML.Zending.Enums.Association.SoortRegel(row["SoortRegel"].ToString());
+                        currentLP.SoortRegel = Melviria.EvriroXML.Association.SoortRegel(row["SoortRegel"].ToString());
                         currentLP.PostPayment = d_Postpayment;
                         goodPremie = Premie(currentLP, loonNr, currentPeriode, ikv);
                         goodControltotalen = WerknemerControletotalen(currentLP);
@@ -760,10 +749,10 @@ namespace Melviria.EvriroXML.SMPWIN
                         // throws in Add and is summed in the catch instead.
                         try
                         {
-                            Melviria.EvriroXML.Zending.Werkgever.Persoon.LoonPeriode.Premie.Premie p_ToSend = lp.Premies.Add(Melviria.EvriroXML.Zending.Enums.Association.CodeDeelfonds(row["CodeFonds"].ToString()));
+                            Melviria.EvriroXML.Premie p_ToSend = lp.Premies.Add(Melviria.EvriroXML.Association.CodeDeelfonds(row["CodeFonds"].ToString()));
                             p_ToSend.TreeStructKey = lp.TreeStructKey + ";" + p_ToSend.CodeDeelfonds;
 
-                            if (CodeProperty.FondsenTabel.ContainsKey(p_ToSend.CodeDeelfonds, Enums.FondsenTabelVelden.Waarde))
+                            if (CodeProperty.FondsenTabel.ContainsKey(p_ToSend.CodeDeelfonds, Enums.FondsenTabelVelden.CodeDeelfonds))
                             {
                                 p_ToSend.CodeFonds = CodeProperty.FondsenTabel[p_ToSend.CodeDeelfonds].ToFonds();
                                 p_ToSend.NaamDeelfonds = CodeProperty.FondsenTabel[p_ToSend.CodeDeelfonds].ToNaam();
@@ -792,7 +781,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         catch
                         {
 
-                            Melviria.EvriroXML.Zending.Werkgever.Persoon.LoonPeriode.Premie.Premie p = lp.Premies[Melviria.EvriroXML.Zending.Enums.Association.CodeDeelfonds(row["CodeFonds"].ToString())];
+                            Melviria.EvriroXML.Premie p = lp.Premies[Melviria.EvriroXML.Association.CodeDeelfonds(row["CodeFonds"].ToString())];
 
                             // The amounts are summed as doubles, and an empty value keeps the
                             // existing amount. For example, -50 + 80 gives "30", which then leaves

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Melviria.EvriroXML.Enums;
-using Melviria.EvriroXML.Structs;
+using static Melviria.EvriroXML.Enums;
+using static Melviria.EvriroXML.Structs;
 
 namespace Melviria.EvriroXML
 {

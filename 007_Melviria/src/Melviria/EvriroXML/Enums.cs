@@ -3,41 +3,41 @@ namespace Melviria.EvriroXML
     public class Enums
     {
         /// <summary>
-        /// GeenControl is first, so it is the default value 0 and an unset Controle means no check.
+        /// Geen is first, so it is the default value 0 and an unset Controle means no check.
         /// </summary>
         public enum Controle
         {
-            GeenControl,
-            Gate1050,
-            Gate1068,
-            Gate1225,
-            Gate1240,
-            Gate2001,
-            Gate2003,
-            Gate2007,
-            Gate2080,
-            Gate2081,
-            Gate2096,
-            Gate2097,
-            Gate3060,
-            Gate6029,
-            AardArbeidsverhouding,
-            BurgerlijkeStaat,
-            Geslacht,
-            InvloedVerzekeringsplicht,
-            LandenCode,
-            SoortRegel,
-            SoortZending,
-            ValutaCode,
-            FondsenTabel,
-            Email,
-            DDMMEEJJ,
-            Huisnummer,
-            Loonheffingennummer,
-            PartnerGeslachtsnaam,
-            Postcode,
-            UUMM,
-            Voorletters
+            Geen,
+            Poortcontrole_TypeZending,
+            ValidatieControle_Aansluitnummer,
+            Poortcontrole_Rekeningnummer,
+            Poortcontrole_BSN,
+            Poortcontrole_3,
+            Poortcontrole_MaximumDagen,
+            LijstControle_Cao,
+            Poortcontrole_DatumUitDienstAfterDatumInDienst,
+            Poortcontrole_CaoAfwBestaat,
+            LijstControle_Beroep,
+            Poortcontrole_AantalDagenWFSV,
+            Poortcontrole_CaoAlgemeenBestaat,
+            ValidatieControle_Opdrachtgever,
+            LijstControle_AardArbeidsverhouding,
+            LijstControle_BurgelijkeStaat,
+            LijstControle_Geslacht,
+            LijstControle_InvloedVerzekeringsplicht,
+            LijstControle_LandenTabel,
+            LijstControle_SoortRegel,
+            ValidatieControle_Soortzending,
+            ValidatieControle_Valuta,
+            LijstControle_FondsenTabel,
+            ValidatieControle_Email,
+            ValideDatum_DDMMEEJJ,
+            ValidatieControle_Huisnummer,
+            ValidatieControle_Loonheffingennummer,
+            ValidatieControle_IllegalChars,
+            ValidatieControle_Postcode,
+            ValidatieControle_UUMM,
+            ValidatieControle_Voorletters
         }
 
         /// <summary>

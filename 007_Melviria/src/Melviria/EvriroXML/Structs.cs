@@ -118,6 +118,12 @@ namespace Melviria.EvriroXML
 				this.Verplicht = verplicht;
 				this.Format = format;
 			}
+			public Element(bool verplicht, Enums.Controle controle)
+				: this()
+			{
+				this.Verplicht = verplicht;
+				this.Controle = controle;
+			}
 			/// <summary>
 			/// Without a control argument, Controle keeps the enum's zero value.
 			/// </summary>
