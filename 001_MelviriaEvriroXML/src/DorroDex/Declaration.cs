@@ -152,7 +152,7 @@ namespace Melviria.EvriroXML.DorroDex
             StringBuilder sb = null;
             // The builder starts null and is filled by ToXML. XMLData_ForSave is replaced only on
             // success, so after a failure it keeps its earlier value.
-            if (this.Zendingen_ToSend[-1].ToXML(ref sb, targetNameSpace))
+            if (this.Zendingen_ToSend[-1].ToXML(out sb, targetNameSpace))
             {
                 this.XMLData_ForSave = sb;
                 result = true;

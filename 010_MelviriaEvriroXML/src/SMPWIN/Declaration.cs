@@ -261,7 +261,7 @@ namespace Melviria.EvriroXML.SMPWIN
 
             XML xmlFile = new XML();
             List<string> oMessages = new List<string>();
-            bValid = xmlFile.Validate("", xsd_Path, xsd_Name, XMLData_ForFile, out oMessages);
+            bValid = xmlFile.Validate("", xsd_Path, xsd_Name, XMLData_ForFile, ref oMessages);
 
             if (!bValid)
             {
@@ -384,7 +384,7 @@ namespace Melviria.EvriroXML.SMPWIN
             
             do
             {
-                sSaveLocation = commonDialog.SaveDialog("xml", (int)CommonDialogType.SaveFilter.Xml,
+                sSaveLocation = commonDialog.SaveDialog("xml", 1,
                                                                                      sLocationInitial,
                                                                                      "Zending " + Zendingen_ToSend[-1].Inzender.Aansluitingsnummer + suffix + ".xml");
 

@@ -322,7 +322,7 @@ namespace Melviria.EvriroXML.SMPWIN
                             p_ToSend.LoonNr = row["LoonNr"].ToString();
                             p_ToSend.LoonNrExtern = row["LoonNrExtern"].ToString(); // NIET VERWERKEN IN DECLARATIE
                             p_ToSend.Geboortedatum = (row["Geboortedatum"].ToString() != "") ? Convert.ToDateTime(row["Geboortedatum"]).ToString("ddMMyyyy") : "";
-                            p_ToSend.BurgerlijkeStaat = Melviria.EvriroXML.Association.BurgerlijkeStaat(row["BurgerlijkeStaat"].ToString());
+                            p_ToSend.BurgerlijkeStaat = Association.BurgerlijkeStaat(row["BurgerlijkeStaat"].ToString());
                             p_ToSend.Geslacht = row["Geslacht"].ToString();
 // ReSharper disable once IdentifierTypo
                             p_ToSend.Naam = row["Naam"].ToString();
@@ -682,7 +682,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         currentLP.AantalDagenWFSV = row["AantalDagenWFSV"].ToString();
                         currentLP.PensioengevendLoon = row["PensioengevendLoon"].ToString();
                         currentLP.UitbetaaldeUren = row["UitbetaaldeUren"].ToString();
-                        currentLP.SoortRegel = Melviria.EvriroXML.Association.SoortRegel(row["SoortRegel"].ToString());
+                        currentLP.SoortRegel = Association.SoortRegel(row["SoortRegel"].ToString());
                         currentLP.PostPayment = d_Postpayment;
                         goodPremie = Premie(currentLP, loonNr, currentPeriode, ikv);
                         goodControltotalen = WerknemerControletotalen(currentLP);
@@ -749,7 +749,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         // throws in Add and is summed in the catch instead.
                         try
                         {
-                            Melviria.EvriroXML.Premie p_ToSend = lp.Premies.Add(Melviria.EvriroXML.Association.CodeDeelfonds(row["CodeFonds"].ToString()));
+                            Melviria.EvriroXML.Premie p_ToSend = lp.Premies.Add(Association.CodeDeelfonds(row["CodeFonds"].ToString()));
                             p_ToSend.TreeStructKey = lp.TreeStructKey + ";" + p_ToSend.CodeDeelfonds;
 
                             if (CodeProperty.FondsenTabel.ContainsKey(p_ToSend.CodeDeelfonds, Enums.FondsenTabelVelden.CodeDeelfonds))
@@ -781,7 +781,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         catch
                         {
 
-                            Melviria.EvriroXML.Premie p = lp.Premies[Melviria.EvriroXML.Association.CodeDeelfonds(row["CodeFonds"].ToString())];
+                            Melviria.EvriroXML.Premie p = lp.Premies[Association.CodeDeelfonds(row["CodeFonds"].ToString())];
 
                             // The amounts are summed as doubles, and an empty value keeps the
                             // existing amount. For example, -50 + 80 gives "30", which then leaves

@@ -1,0 +1,13 @@
+using System.Reflection;
+
+namespace Melviria.EvriroXML
+{
+    public static class VersionInfo_Audit
+    {
+        public static Assembly GetInfo()
+        {
+            // Returns the assembly containing this class, not the caller's assembly.
+            return Assembly.GetExecutingAssembly();
+        }
+    }
+}
