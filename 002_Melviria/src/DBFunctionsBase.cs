@@ -177,7 +177,7 @@ namespace Melviria
                 {
                     myCommand.CommandTimeout = CommandTimeOut;
                     // The names are placed into the statement exactly as given, with no quoting.
-                    myCommand.CommandText = "ALTER TABLE " + TableName + " DROP COLUMN " + ColumnName;
+                    myCommand.CommandText = "ALTER TABLE " + TableName + (Connection is FbConnection ? " DROP " : " DROP COLUMN ") + ColumnName;
                     myCommand.ExecuteNonQuery();
                     returnValue = true;
                 }

@@ -206,6 +206,18 @@ namespace Melviria
 
             return Return;
         }
+        /// <summary>
+        /// Unquoted identifiers are stored upper case, so the names are upper-cased as in Table_Exists.
+        /// </summary>
+        public override bool Column_Exists(string TableName, string ColumnName)
+        {
+            return base.Column_Exists(TableName.ToUpper(), ColumnName.ToUpper());
+        }
+
+        public override List<string> Column_List(string TableName)
+        {
+            return base.Column_List(TableName.ToUpper());
+        }
         #endregion
 
         #region database
@@ -263,9 +275,10 @@ namespace Melviria
                 if (this.Database_Exists() == false)
                     throw new Exception("Can not delete Database:" + this.Connection.Database + " because it doesn't exist");
 
-                // Database_Exists and earlier calls leave pooled connections attached to the
-                // database. Clearing the pools first releases them, because Firebird refuses to
-                // drop a database that still has attachments.
+                // Database_Exists and earlier calls leave this connection (kept open) and pooled
+                // connections attached to the database. Closing it and clearing the pools first
+                // releases them, because Firebird refuses to drop a database that still has attachments.
+                Connection.Close();
                 FbConnection.ClearAllPools();
                 FbConnection.DropDatabase(this.Connection.ConnectionString);
 

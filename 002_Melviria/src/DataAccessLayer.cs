@@ -751,6 +751,7 @@ namespace Melviria
                 {
                     command.CommandTimeout = CommandTimeOut;
                     command.CommandText = Query;
+                    command.Transaction = Transaction;
                     
 
                     // Only a Closed connection is opened. With KeepConnectionOpen true, the
@@ -799,6 +800,7 @@ namespace Melviria
                 {
                     command.CommandTimeout = CommandTimeOut;
                     command.CommandText = Query;
+                    command.Transaction = Transaction;
 
                     if (Connection.State == ConnectionState.Closed)
                     {
@@ -839,10 +841,11 @@ namespace Melviria
             {
                 Check_Connection();
 
-                using (DbCommand command = Connection.CreateCommand())
+                DbCommand command = Connection.CreateCommand();
                 {
                     command.CommandTimeout = CommandTimeOut;
                     command.CommandText = Query;
+                    command.Transaction = Transaction;
 
                     if (Connection.State == ConnectionState.Closed)
                     {
@@ -885,6 +888,7 @@ namespace Melviria
                 DbCommand command = Connection.CreateCommand();
                 command.CommandTimeout = CommandTimeOut;
                 command.CommandText = Query;
+                command.Transaction = Transaction;
                 command.Connection = Connection;
 
                 if (Connection.State == ConnectionState.Closed)
@@ -939,6 +943,7 @@ namespace Melviria
                 {
                     command.CommandTimeout = CommandTimeOut;
                     command.CommandText = Query;
+                    command.Transaction = Transaction;
 
                     if (Connection.State == ConnectionState.Closed)
                     {
@@ -987,6 +992,7 @@ namespace Melviria
                 {
                     command.CommandTimeout = CommandTimeOut;
                     command.CommandText = Query;
+                    command.Transaction = Transaction;
 
                     if (Connection.State == ConnectionState.Closed)
                     {
