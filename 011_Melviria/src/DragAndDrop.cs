@@ -19,7 +19,8 @@ namespace Melviria
         {
             FileDrop=1,
             FileGroupDescriptor=2,
-            BitMap=3
+            BitMap=3,
+            xml=FileDrop|FileGroupDescriptor
         }
 
         private DropTypes DropType { get; set; }

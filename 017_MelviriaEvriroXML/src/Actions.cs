@@ -132,7 +132,7 @@ namespace Melviria.EvriroXML
 				// recorded instead of the empty exception thrown above, because that log holds the
 				// real connection error.
 				if (!resultOk)
-					Log.Exceptions.Add( p.Dal.ExceptionLog( DataAccessLayer.ExceptionLogOptions.Full ) );
+					Log.Exceptions.Add( p.Dal.ExceptionLog( DataAccessLayer.ExceptionLogOptions.Show ) );
 				else
 					Log.Exceptions.Add( e.Message + ", " + e.Source + ", Actions:DAL_Init" + "\t" );
 				Log.Exceptions.Add( "De fout die is opgetreden heeft de wizard geblokkeerd, sluit de wizard af." + "\t" );
@@ -215,7 +215,7 @@ namespace Melviria.EvriroXML
 				// resultOk is false both when the database check failed and when the user answered
 				// No, so both cases log the DalCor exception log.
 				if (!resultOk)
-					Log.Exceptions.Add( p.DalCor.ExceptionLog( DataAccessLayer.ExceptionLogOptions.Full ) );
+					Log.Exceptions.Add( p.DalCor.ExceptionLog( DataAccessLayer.ExceptionLogOptions.Show ) );
 				else
 					Log.Exceptions.Add( e.Message + ", " + e.Source + ", Actions:DAL_COR_Init" + "\t" );
 				Log.Exceptions.Add( "De fout die is opgetreden heeft de wizard geblokkeerd, sluit de wizard af." + "\t" );
@@ -883,7 +883,7 @@ namespace Melviria.EvriroXML
 			{
 				// Wat is het inzendingstype
 				//-------------------------------------------------------------------
-				p.DeclarationType = p.Declaration.MaxPeriod( p.Dal, p.CommandLineProperties.Year ) == 12 ? Enums.DeclarationTypes.Maand : Enums.DeclarationTypes.Vierweken;
+				p.DeclarationType = p.Declaration.MaxPeriod( p.Dal, p.CommandLineProperties.Year ) == 12 ? Enums.DeclarationTypes.Month : Enums.DeclarationTypes.FourWeeks;
 
 				// Bepaal de periodes waarvoor gegevens ingezonden moeten worden
 				//-------------------------------------------------------------------
@@ -891,13 +891,13 @@ namespace Melviria.EvriroXML
 				p.Period_Last = p.Declaration.LastPeriod( p.DalCor, p.CommandLineProperties.Year );
 				switch (p.DeclarationType)
 				{
-					case Enums.DeclarationTypes.Vierweken:
+					case Enums.DeclarationTypes.FourWeeks:
 						// Period_New is 0 when the last period is already the maximum. For
 						// example, with a four-week maximum of 13, a last period of 5 gives 6 and
 						// a last period of 13 gives 0.
 						p.Period_New = p.Period_Last < Global.Variables.MaxMogelijkePeriode4Weken ? p.Period_Last + 1 : 0;
 						break;
-					case Enums.DeclarationTypes.Maand:
+					case Enums.DeclarationTypes.Month:
 						p.Period_New = p.Period_Last < 12 ? p.Period_Last + 1 : 0;
 						break;
 				}
@@ -1299,14 +1299,14 @@ namespace Melviria.EvriroXML
 				// equal versions pass. Any other state leaves retval false.
 				switch (um.UpToDate())
 				{
-					case Melviria.EvriroXML.Enums.VersionState.DatabaseVersionHigher:
+					case Melviria.EvriroXML.Enums.VersionState.ProgamHasToUpdate:
 						Log.Messages.Add( "Database heeft een hogere versie dan de applicatie, wizard kan niet gedraaid worden." );
 						retval = false;
 						break;
-					case Melviria.EvriroXML.Enums.VersionState.ApplicationVersionHigher:
+					case Melviria.EvriroXML.Enums.VersionState.UpdateRequired:
 						retval = um.Update();
 						break;
-					case Melviria.EvriroXML.Enums.VersionState.EqualVersions:
+					case Melviria.EvriroXML.Enums.VersionState.NoUpdateRequired:
 						retval = true;
 						break;
 				};

@@ -121,7 +121,7 @@ namespace Melviria.EvriroXML
                     // it.
                     using (StreamWriter wr = fi.CreateText())
                     {
-                        wr.Write(Global.Log.LogToString(Global.Log.Exceptions, "\r\n"));
+                        wr.Write(Log.LogToString(Log.Exceptions, "\r\n"));
                     }
 
                     fi = null;
@@ -151,7 +151,7 @@ namespace Melviria.EvriroXML
                     FileInfo fi = new FileInfo(path);
                     using (StreamWriter wr = fi.CreateText())
                     {
-                        wr.Write(Global.Log.LogToString(Global.Log.Messages, "\r\n"));
+                        wr.Write(Log.LogToString(Log.Messages, "\r\n"));
                     }
 
                     fi = null;
@@ -405,7 +405,7 @@ namespace Melviria.EvriroXML
             
             // Checked before any dialog opens, so an empty or missing query log never produces an
             // empty file.
-            if (Global.Log.Queries == null || Global.Log.Queries.Count == 0)
+            if (Log.Queries == null || Log.Queries.Count == 0)
             {
                 MessageBox.Show("Query Log is niet gevuld");
                 return;
@@ -431,7 +431,7 @@ namespace Melviria.EvriroXML
                     FileInfo fi = new FileInfo(path);
                     using (StreamWriter wr = fi.CreateText())
                     {
-                        wr.Write(Global.Log.LogToString(Global.Log.Queries, "\r\n"));
+                        wr.Write(Log.LogToString(Log.Queries, "\r\n"));
                     }
 
                     fi = null;

@@ -270,42 +270,42 @@ namespace Melviria.EvriroXML
 
                 if (!this.DalCor.Table_Exists("EvriroXML_Bericht"))
                 {
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtId", Melviria.ColumnTypes.Number, 0, false, true);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "Aansluitnummer", Melviria.ColumnTypes.Text, 9, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "AanmaakDatumTijd", Melviria.ColumnTypes.Text, 20, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "JAAR", Melviria.ColumnTypes.Number, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "PERIODE", Melviria.ColumnTypes.Number, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "BegindatumLTV", Melviria.ColumnTypes.Text, 8, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "EinddatumLTV", Melviria.ColumnTypes.Text, 8, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "ProcessMessages", Melviria.ColumnTypes.BLOB, 0, true, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "Bericht", Melviria.ColumnTypes.BLOB, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "Respons", Melviria.ColumnTypes.BLOB, 0, true, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "Status", Melviria.ColumnTypes.Text, 1, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "Werkgeverreferentie", Melviria.ColumnTypes.Text, 10, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtId", Melviria.ColumnTypes.Integer, 0, false, true);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "Aansluitnummer", Melviria.ColumnTypes.String, 9, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "AanmaakDatumTijd", Melviria.ColumnTypes.String, 20, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "JAAR", Melviria.ColumnTypes.Integer, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "PERIODE", Melviria.ColumnTypes.Integer, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "BegindatumLTV", Melviria.ColumnTypes.String, 8, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "EinddatumLTV", Melviria.ColumnTypes.String, 8, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "ProcessMessages", Melviria.ColumnTypes.Text, 0, true, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "Bericht", Melviria.ColumnTypes.Text, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "Respons", Melviria.ColumnTypes.Text, 0, true, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "Status", Melviria.ColumnTypes.String, 1, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "Werkgeverreferentie", Melviria.ColumnTypes.String, 10, false, false);
                     this.DalCor.PrimaryKey_Create("EvriroXML_Bericht", "PK_EvriroXML_Bericht", new String[] { "BerichtId" });
                 }
 
                 if (!this.DalCor.Table_Exists("EvriroXML_BerichtDetail"))
                 {
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "BerichtId", Melviria.ColumnTypes.Number, 0, false, true);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Jaar", Melviria.ColumnTypes.Number, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Achternaam", Melviria.ColumnTypes.Text, 50, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Voorletters", Melviria.ColumnTypes.Text, 10, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LoonNr", Melviria.ColumnTypes.Text, 20, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LoonNrExtern", Melviria.ColumnTypes.Text, 20, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "P_BSN", Melviria.ColumnTypes.Text, 9, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "AV_DatumInDienst", Melviria.ColumnTypes.Text, 8, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "KAV_DatumIngang", Melviria.ColumnTypes.Text, 8, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_PeriodeAfwLTV", Melviria.ColumnTypes.Text, 6, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_CodeDeelfonds", Melviria.ColumnTypes.Text, 10, false, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_Deelfondsbedrag", Melviria.ColumnTypes.Text, 9, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_DeelfondsBedragVorige", Melviria.ColumnTypes.Text, 9, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_Verschil", Melviria.ColumnTypes.Text, 9, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "KAV_ContractUrenPerWeek", Melviria.ColumnTypes.Text, 7, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_FBOLoonsom", Melviria.ColumnTypes.Text, 7, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_AantalDagenWFSV", Melviria.ColumnTypes.Text, 7, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_PensioengevendLoon", Melviria.ColumnTypes.Text, 7, true, false);
-                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_UitbetaaldeUren", Melviria.ColumnTypes.Text, 7, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "BerichtId", Melviria.ColumnTypes.Integer, 0, false, true);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Jaar", Melviria.ColumnTypes.Integer, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Achternaam", Melviria.ColumnTypes.String, 50, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Voorletters", Melviria.ColumnTypes.String, 10, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LoonNr", Melviria.ColumnTypes.String, 20, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LoonNrExtern", Melviria.ColumnTypes.String, 20, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "P_BSN", Melviria.ColumnTypes.String, 9, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "AV_DatumInDienst", Melviria.ColumnTypes.String, 8, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "KAV_DatumIngang", Melviria.ColumnTypes.String, 8, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_PeriodeAfwLTV", Melviria.ColumnTypes.String, 6, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_CodeDeelfonds", Melviria.ColumnTypes.String, 10, false, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_Deelfondsbedrag", Melviria.ColumnTypes.String, 9, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_DeelfondsBedragVorige", Melviria.ColumnTypes.String, 9, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "Pr_Verschil", Melviria.ColumnTypes.String, 9, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "KAV_ContractUrenPerWeek", Melviria.ColumnTypes.String, 7, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_FBOLoonsom", Melviria.ColumnTypes.String, 7, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_AantalDagenWFSV", Melviria.ColumnTypes.String, 7, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_PensioengevendLoon", Melviria.ColumnTypes.String, 7, true, false);
+                    this.DalCor.Column_Create("EvriroXML_BerichtDetail", "LP_UitbetaaldeUren", Melviria.ColumnTypes.String, 7, true, false);
                     this.DalCor.PrimaryKey_Create("EvriroXML_BerichtDetail", "PK_EvriroXML_BerichtDetail", new String[] { "BerichtId", "Jaar", "P_BSN", "AV_DatumInDienst", "KAV_DatumIngang", "LP_PeriodeAfwLTV", "Pr_CodeDeelfonds" });
                 }
 
@@ -314,10 +314,10 @@ namespace Melviria.EvriroXML
                 // stored.
                 if (!this.DalCor.Table_Exists("EvriroXML_Versie"))
                 {
-                    this.DalCor.Column_Create("EvriroXML_Versie", "Major", Melviria.ColumnTypes.Number, 0, false, true);
-                    this.DalCor.Column_Create("EvriroXML_Versie", "Minor", Melviria.ColumnTypes.Number, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Versie", "Build", Melviria.ColumnTypes.Number, 0, false, false);
-                    this.DalCor.Column_Create("EvriroXML_Versie", "Revision", Melviria.ColumnTypes.Number, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Versie", "Major", Melviria.ColumnTypes.Integer, 0, false, true);
+                    this.DalCor.Column_Create("EvriroXML_Versie", "Minor", Melviria.ColumnTypes.Integer, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Versie", "Build", Melviria.ColumnTypes.Integer, 0, false, false);
+                    this.DalCor.Column_Create("EvriroXML_Versie", "Revision", Melviria.ColumnTypes.Integer, 0, false, false);
                     this.DalCor.PrimaryKey_Create("EvriroXML_Versie", "PK_EvriroXML_Versie", new String[] { "Major", "Minor", "Build", "Revision" });
 
                     this.DalCor.Execute_NonQuery("INSERT INTO EvriroXML_Versie (Major, Minor, Build, Revision) VALUES (0, 0, 0, 0)");
@@ -401,9 +401,9 @@ namespace Melviria.EvriroXML
             {
                 if (this.DalCor.Table_Exists("EvriroXML_BerichtDetail"))
                 {
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtComputernaam", Melviria.ColumnTypes.Text, 50, true, true);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtPad", Melviria.ColumnTypes.Text, 250, true, true);
-                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtBestandsnaam", Melviria.ColumnTypes.Text, 50, true, true);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtComputernaam", Melviria.ColumnTypes.String, 50, true, true);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtPad", Melviria.ColumnTypes.String, 250, true, true);
+                    this.DalCor.Column_Create("EvriroXML_Bericht", "BerichtBestandsnaam", Melviria.ColumnTypes.String, 50, true, true);
                 }
 
                 return DatabaseVersionUpdate(major, minor, build, revision);

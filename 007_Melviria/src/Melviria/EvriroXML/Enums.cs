@@ -73,13 +73,13 @@ namespace Melviria.EvriroXML
         }
 
         /// <summary>
-        /// UpToDate is last, so it is not the default; an unset VersionState reads as Newer.
+        /// NoUpdateRequired is last, so it is not the default; an unset VersionState reads as UpdateRequired.
         /// </summary>
         public enum VersionState
         {
-            Newer,
-            Older,
-            UpToDate
+            UpdateRequired,
+            ProgamHasToUpdate,
+            NoUpdateRequired
         }
     }
 }
