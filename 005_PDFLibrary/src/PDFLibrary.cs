@@ -233,9 +233,8 @@ namespace PDFLibrary
                     {
                         printDoc.PageNumber = i;
                         sPageText = printDoc.GetText("Text");
-                        // The offset here is 14, not the 6 used by the other split methods, so
-                        // these IDs leave out more characters after the opening marker.
-                        istartpos = sPageText.IndexOf("DOCID#") + 14;
+                        // Six is the length of "DOCID#", as in the other split methods.
+                        istartpos = sPageText.IndexOf("DOCID#") + 6;
                         iendpostag = sPageText.IndexOf("#DOCID");
                         sDocIDold = sPageText.Substring(istartpos, iendpostag - istartpos);
                         if (!sDocIDold.Equals(sDocID))
@@ -533,6 +532,8 @@ namespace PDFLibrary
             {
                 dCurrentDoc = pcPrintDocs.Item(0).ABCPDFDoc;
             }
+            // ToPage is 0 unless some pages were chosen, and DoPrintPage stops after ToPage.
+            if (pdDoc.PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages) pdDoc.PrinterSettings.ToPage = dCurrentDoc.PageCount;
             // The page number is saved here so EndPrint can set the document back to it after
             // printing.
             mPageSaved = dCurrentDoc.PageNumber;
@@ -738,7 +739,7 @@ namespace PDFLibrary
             graph.SetClip(printArea);
 
             // When high resolution printing is not allowed, the page is sent as a 72 dpi bitmap
-            // instead of a metafile.
+            // instead of one at the printer's resolution.
             if (dCurrentDoc.Encryption.CanPrintHi == false)
             {
                 // If the document may not be printed at high resolution, 
@@ -751,14 +752,12 @@ namespace PDFLibrary
             }
             else
             {
-                // Otherwise we just use the normal metafile format, which 
-                // should be faster and nicer.
+                // Otherwise a bitmap at the printer's resolution: mono's libgdiplus can neither
+                // make nor play the metafile (EMF) that Windows used here.
                 dCurrentDoc.Rendering.DotsPerInch = dpiResolution;
                 dCurrentDoc.Rendering.ColorSpace = "RGB";
                 dCurrentDoc.Rendering.BitsPerChannel = 8;
-                byte[] data = dCurrentDoc.Rendering.GetData(".emf");
-                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(data))
-                using (Image image = new Metafile(ms))
+                using (Image image = dCurrentDoc.Rendering.GetBitmap())
                 {
                     graph.DrawImage(image, printArea);
                 }
