@@ -490,7 +490,7 @@ namespace Melviria.EvriroXML
                         l.FBOLoonsom = (xmlLoonPeriodeZoek["FBOLoonsom"].ToString() == "" ? "0" : (Convert.ToDouble(xmlLoonPeriodeZoek["FBOLoonsom"]) / 100).ToString());
                         l.AantalDagenWFSV = xmlLoonPeriodeZoek["AantalDagenWFSV"].ToString();
                         l.PensioengevendLoon = (xmlLoonPeriodeZoek["PensioengevendLoon"].ToString() == "" ? "0" : (Convert.ToDouble(xmlLoonPeriodeZoek["PensioengevendLoon"]) / 100).ToString());
-                        l.UitbetaaldeUren = xmlLoonPeriodeZoek["UitbetaaldeUren"].ToString();
+                        l.UitbetaaldeUren = xmlLoonPeriodeZoek["UitbetaaldeUren"].ToString().Replace('.', ',');
                         l.SoortRegel = xmlLoonPeriodeZoek["SoortRegel"].ToString();
 
                     }

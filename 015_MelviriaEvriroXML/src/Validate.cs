@@ -188,15 +188,14 @@ namespace Melviria.EvriroXML
                         if (Rules[ruleName].Format.Contains("."))
                         {
                             // For "9(4)'.'9(2)", the text after "'.'" is "9(2)". The next line
-                            // extracts "2", so 12.5 becomes "12.50".
+                            // extracts "2", so 12.5 becomes "12,50".
                             string decimaleLengte = Rules[ruleName].Format.Substring(Rules[ruleName].Format.IndexOf("'.'") + 3);
                             decimaleLengte = decimaleLengte.Substring(decimaleLengte.IndexOf('(') + 1, decimaleLengte.IndexOf(')') - 2);
                             // The dot is turned into a comma before parsing with the current
-                            // culture, and the culture's output comma is turned back into a dot
-                            // two lines further on.
+                            // culture, and the result keeps the culture's comma, as the checks
+                            // expect; ToXML writes it with a point.
                             double newValue = Convert.ToDouble(value.Replace('.', ','));
                             string format = newValue.ToString("0." + new string('0', Convert.ToInt32(decimaleLengte)));
-                            format = format.Replace(',', '.');
                             result = format;
 
                         }

@@ -71,7 +71,7 @@ namespace EvriroSchoonmaak.Tests
             Assert.Equal("250050", l.FBOLoonsom);
             Assert.Equal("240000", l.PensioengevendLoon);
             Assert.Equal("21", l.AantalDagenWFSV);
-            Assert.Equal("160.50", l.UitbetaaldeUren);
+            Assert.Equal("160,50", l.UitbetaaldeUren);
             Assert.Equal("-1234", l.Premies["BPFSGB"].Deelfondsbedrag);
             Assert.Equal("-1234", l.WerknemerControletotalen.TotalePremiesWN);
             Assert.Equal("-1234", z[1].Werkgevers["123456789"].WerkgeverControletotalen.TotalePremiesWG);

@@ -21,14 +21,26 @@ namespace EvriroSchoonmaak.Tests
         public readonly string PayrollPath, DeclarationPath;
 
         /// <summary>A new payroll database from the DORRODEX stand-in, and an empty declaration database.</summary>
-        public WizardHost()
-        {
-            PayrollPath = Firebird.NewDatabasePath("payroll");
-            DeclarationPath = Firebird.NewDatabasePath("evriro");
-            RunScript(Firebird.Dal(PayrollPath), Path.Combine(RepositoryRoot(), "stubs", "dorrodex", "payroll.sql"));
-            Firebird.Dal(DeclarationPath).Database_Create();
+        public WizardHost() : this(NewPayroll(), NewDeclarations()) { }
 
+        /// <summary>A new start of the wizard on the databases of an earlier one.</summary>
+        public WizardHost(WizardHost earlier) : this(earlier.PayrollPath, earlier.DeclarationPath)
+        {
+            earlier.Keep = true;
+            earlier.Dispose();
+        }
+
+        WizardHost(string payrollPath, string declarationPath)
+        {
+            // The wizard finds its XSD beside the entry assembly. The test assembly, an exe with
+            // an empty Main next to the program's files, takes the place of EvriroSchoonmaak.exe.
+            if (Assembly.GetEntryAssembly() == null)
+                AppDomain.CurrentDomain.ExecuteAssembly(typeof(WizardHost).Assembly.Location);
+
+            PayrollPath = payrollPath;
+            DeclarationPath = declarationPath;
             Wizard = new Wizard(Form);
+            Private(Form, "Wiz", Wizard);
             P = (Properties)Member("P");
             Dictionary<string, Step> steps = (Dictionary<string, Step>)Member("Steps");
             steps["Init"].Actions.Remove("CommandLineProperties_Init");
@@ -44,10 +56,63 @@ namespace EvriroSchoonmaak.Tests
             Global.Variables.ParentApp = "DORRODEX";
             Global.Variables.MaxMogelijkePeriode4Weken = 14;
             Log.ResumeIsBlocked = false;
+            Log.Person_Selected = Log.Person_NotSelected = null;
+        }
+
+        bool Keep;
+
+        static string NewPayroll()
+        {
+            string path = Firebird.NewDatabasePath("payroll");
+            RunScript(Firebird.Dal(path), Path.Combine(RepositoryRoot(), "stubs", "dorrodex", "payroll.sql"));
+            return path;
+        }
+
+        static string NewDeclarations()
+        {
+            string path = Firebird.NewDatabasePath("evriro");
+            Firebird.Dal(path).Database_Create();
+            return path;
         }
 
         object Member(string name) =>
             typeof(Wizard).GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Wizard);
+
+        static object Private(object owner, string name, object value = null)
+        {
+            PropertyInfo property = owner.GetType().GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance);
+            if (value != null) property.SetValue(owner, value);
+            return property.GetValue(owner);
+        }
+
+        /// <summary>What a click does: the form's own handler, such as "Button_Next_Click".</summary>
+        public void Click(string handler) =>
+            Form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Form, EventArgs.Empty });
+
+        /// <summary>
+        /// Goes on as Next does, but stops after the given step: the steps after ValidateXML show
+        /// the print preview and the save dialog.
+        /// </summary>
+        public void NextUntil(string lastStep)
+        {
+            do { Wizard.Steps_Next(); } while (Wizard.StepNext_ByCode && CurrentStep != lastStep);
+        }
+
+        /// <summary>
+        /// The Report and Write steps without their dialogs: the message goes into the
+        /// declaration database and the XML file that WriteXML would save goes to the given path.
+        /// </summary>
+        public void Write(string file)
+        {
+            object declaration = P.Declaration;
+            Zending zending = ((Zendingen)Private(declaration, "Zendingen_ToSend"))[-1];
+            if (!zending.Write_Init(P.DalCor, (System.Text.StringBuilder)Private(declaration, "XMLData_ForSave"), P.CommandLineProperties.Year))
+                throw new Exception(Log.LogToString(Log.Exceptions, "\n"));
+            File.WriteAllText(file, Private(declaration, "XMLData_ForFile").ToString());
+            zending.Write_BerichtInfo(Environment.MachineName, Path.GetDirectoryName(file), Path.GetFileName(file));
+            if (!zending.Write())
+                throw new Exception(Log.LogToString(Log.Exceptions, "\n"));
+        }
 
         public string CurrentStep => (string)Member("StepName_Cur");
 
@@ -61,7 +126,7 @@ namespace EvriroSchoonmaak.Tests
 
         static string RepositoryRoot()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(typeof(WizardHost).Assembly.Location);
             while (!File.Exists(Path.Combine(dir, "EvriroSchoonmaak.csproj")))
                 dir = Path.GetDirectoryName(dir);
             return dir;
@@ -84,11 +149,15 @@ namespace EvriroSchoonmaak.Tests
                 }
         }
 
+        /// <summary>The empty entry point that makes the test assembly an exe.</summary>
+        static void Main() { }
+
         public void Dispose()
         {
             P.Dal?.Dispose();
             P.DalCor?.Dispose();
             Form.Dispose();
+            if (Keep) return;
             Firebird.Dal(PayrollPath).Database_Delete();
             Firebird.Dal(DeclarationPath).Database_Delete();
         }
