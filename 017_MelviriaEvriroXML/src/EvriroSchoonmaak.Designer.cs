@@ -801,7 +801,7 @@ namespace Melviria.EvriroXML
             this.Grid_Person.ShowEditingIcon = false;
             this.Grid_Person.Size = new System.Drawing.Size(450, 228);
             this.Grid_Person.TabIndex = 2;
-            this.Grid_Person.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.Grid_Person_CellMouseDown);
+            this.Grid_Person.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Grid_Person_MouseDown);
             this.Grid_Person.Sorted += new System.EventHandler(this.Grid_Person_Sorted);
             // 
             // contextMenuPersonSelection

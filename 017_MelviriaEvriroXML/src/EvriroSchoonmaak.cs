@@ -194,17 +194,27 @@ namespace Melviria.EvriroXML
             Wiz.PersonSelectionChoiceSelectionChanged();
         }
 
+        /// <summary>
+        /// Mono's grid raises CellMouseDown for cells only, so the header clicks come through the
+        /// grid's MouseDown, turned into the cell event the handler below takes.
+        /// </summary>
+        private void Grid_Person_MouseDown(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = Grid_Person.HitTest(e.X, e.Y);
+            if (hit.ColumnIndex >= 0)
+                Grid_Person_CellMouseDown(sender, new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X, e.Y, e));
+        }
+
         private void Grid_Person_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {            
             // RowIndex -1 is the column header row. Clicks there are sort or search clicks, not
-            // row selections.
+            // row selections. Mono's grid sorts on a right click too, so the ticks are stored
+            // for every header click.
             if (e.RowIndex == -1)
             {
+                Wiz.Person_SelectionStore();
                 if (e.Button == MouseButtons.Right)
                     Wiz.Person_SelectionSearch(e);
-                else
-                    if (e.Button == MouseButtons.Left)
-                        Wiz.Person_SelectionStore();
             }
             else
             {
