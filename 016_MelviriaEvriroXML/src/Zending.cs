@@ -478,6 +478,9 @@ namespace Melviria.EvriroXML
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             settings.NewLineOnAttributes = true;
+            // .NET's default line break; mono's is "\n", and ValidateXML removes the Periode
+            // lines by their "\r\n".
+            settings.NewLineChars = "\r\n";
             settings.Encoding = System.Text.Encoding.UTF8;
             using (XmlWriter writer = XmlWriter.Create(xmlData, settings))
             {

@@ -52,6 +52,7 @@ namespace EvriroSchoonmaak.Tests
                 AssertValid(xml);
                 Assert.Equal(3, xml.Split(new[] { "<Persoon>" }, System.StringSplitOptions.None).Length - 1);
                 Assert.Contains("<BegindatumLTV>01012024</BegindatumLTV>", xml);
+                Assert.DoesNotContain("<Periode>", xml);
                 Assert.Contains("<FBOLoonsom>310000</FBOLoonsom>", xml);
                 Assert.Contains("<UitbetaaldeUren>165.60</UitbetaaldeUren>", xml);
                 Assert.Contains("<CodeDeelfonds>FBORAS</CodeDeelfonds>", xml);
