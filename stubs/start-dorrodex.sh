@@ -34,7 +34,6 @@ line+=";ProviderCor:=firebird;DataSourceCor:=$FB_HOST;DatabaseCor:=$declarations
 line+=";PasswordCor:=$FB_PASSWORD;PortCor:=$FB_PORT;DialectCor:=3;CharsetCor:=UTF8;ServerTypeCor:=0;"
 for extra in "$@"; do line+="$extra;"; done
 
-# Windows Explorer and the desktop's program for .xls files are hosts: stand-ins in stubs/bin.
-export PATH="$root/stubs/bin:$PATH" LANG=nl_NL.UTF-8 MONO_IOMAP=all
+export LANG=nl_NL.UTF-8 MONO_IOMAP=all
 cd "$(dirname "$exe")"
 exec mono "$exe" "$line"

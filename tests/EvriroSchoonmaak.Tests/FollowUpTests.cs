@@ -1,0 +1,135 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Melviria.EvriroXML;
+using Xunit;
+
+namespace EvriroSchoonmaak.Tests
+{
+    /// <summary>What follows a stored declaration: the response, delete, supplementary, approval by code, report mode.</summary>
+    [Collection("Wizard")]
+    public class FollowUpTests
+    {
+        /// <summary>A new start after period 1 was declared for all employees and stored with status S.</summary>
+        static WizardHost AfterPeriodOne()
+        {
+            WizardHost first = new WizardHost();
+            first.Next();
+            first.Form.DeclarationChoice.SelectedIndex = 0;
+            first.Next();
+            first.Form.PersionSelectionChoice.SelectedIndex = 0;
+            first.NextUntil("Declaration_ValidateXML");
+            first.Write(Path.Combine(Path.GetTempPath(), "Zending periode 1 vervolg.xml"));
+            return new WizardHost(first);
+        }
+
+        static string Response(WizardHost host, string status)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "Respons " + status + ".xml");
+            File.WriteAllText(file, "<Respons><Aansluitnummer>123456789</Aansluitnummer><Werkgeverreferentie>" +
+                host.Declarations.Execute_Scalar("SELECT Werkgeverreferentie FROM EvriroXML_Bericht WHERE Status = 'S'") +
+                "</Werkgeverreferentie><Status>" + status + "</Status></Respons>");
+            return file;
+        }
+
+        static string[] Choices(WizardHost host) =>
+            host.Form.DeclarationChoice.Items.Cast<Structs.ChoiceType>().Select(c => (c.ChoiceName + " " + c.ChoiceTextCentre).Trim()).ToArray();
+
+        [Fact]
+        public void ImportedOrDroppedResponseSetsTheStatusAndRebuildsTheChoice()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                host.Next();
+                Assert.Equal(new[] { "NoOption" }, Choices(host));
+
+                host.Wizard.Import(Response(host, "G"));
+                Assert.Equal("G", host.Declarations.Execute_Scalar("SELECT Status FROM EvriroXML_Bericht"));
+                Assert.Equal(new[] { "Fill 2", "FillSupplementary 1" }, Choices(host));
+
+                host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'S'");
+                DataObject drop = new DataObject(DataFormats.FileDrop, new[] { Response(host, "N") });
+                host.Wizard.DragDrop(host.Form.Label_DragAndDrop, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal("N", host.Declarations.Execute_Scalar("SELECT Status FROM EvriroXML_Bericht"));
+                Assert.Contains("<Status>N</Status>", host.Declarations.Execute_Scalar("SELECT Respons FROM EvriroXML_Bericht"));
+                Assert.Equal(new[] { "Delete 1" }, Choices(host));
+            }
+        }
+
+        [Fact]
+        public void DeleteRemovesTheRejectedPeriod()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'N'");
+                host.Next();
+                host.Form.DeclarationChoice.SelectedIndex = 0;
+                host.Next();
+
+                Assert.Equal("0", host.Declarations.Execute_Scalar("SELECT COUNT(*) FROM EvriroXML_Bericht"));
+                Assert.Equal("0", host.Declarations.Execute_Scalar("SELECT COUNT(*) FROM EvriroXML_BerichtDetail"));
+                Assert.Equal("Fill 1", Choices(host).First());
+            }
+        }
+
+        [Fact]
+        public void SupplementaryDeclarationForTheApprovedPeriod()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'G'");
+                Firebird.Dal(host.PayrollPath).Execute_NonQuery("UPDATE TBL_JOURNAALDATA SET JD_CALCULATEWAGEBASE = 3200 WHERE JD_EMPLOYEEID = 101 AND JD_PERIOD = 1 AND JD_RUBRIQUE = 1390");
+                host.Next();
+                host.Form.DeclarationChoice.SelectedIndex = 1;
+                host.Next();
+                host.Form.PersionSelectionChoice.SelectedIndex = 0;
+                host.NextUntil("Declaration_ValidateXML");
+                Assert.Equal("Declaration_ValidateXML", host.CurrentStep);
+
+                host.Write(Path.Combine(Path.GetTempPath(), "Zending periode 1 aanv.xml"));
+                string stored = host.Declarations.Execute_Scalar("SELECT Bericht FROM EvriroXML_Bericht WHERE Status = 'S'");
+                Assert.Contains("Aanv.</Zendingsreferentie>", stored);
+                Assert.Contains("<FBOLoonsom>320000</FBOLoonsom>", stored);
+            }
+        }
+
+        [Fact]
+        public void OnlyTheUnlockCodeOfTheNewPeriodUnblocksAnEmployerChange()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'G'");
+                Firebird.Dal(host.PayrollPath).Execute_NonQuery("UPDATE TBL_WERKGEVER_AANSLUIT SET WG_NUMMER_PENSIOENFONDS = '987654321'");
+                host.Next();
+                host.Form.DeclarationChoice.SelectedIndex = 0;
+                host.Next();
+                host.Form.PersionSelectionChoice.SelectedIndex = 0;
+                host.NextUntil("Declaration_ValidateXML");
+
+                Assert.True(Log.ResumeIsBlocked);
+                Assert.True(Log.ResumeUnLockedByCode);
+                host.Wizard.ResumeUnBlockWithApproval("akkoord");
+                Assert.True(Log.ResumeIsBlocked);
+                host.Wizard.ResumeUnBlockWithApproval(Methods.Unlock_Code(2));
+                Assert.False(Log.ResumeIsBlocked);
+            }
+        }
+
+        [Fact]
+        public void ReportModeListsTheMessagesOfTheYear()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                // What CommandLineProperties_Init does for the Report flag of the command line.
+                host.P.CommandLineProperties.Report = true;
+                host.Wizard.Step_Next_Change("ReportGenerator", "Update");
+                host.Next();
+
+                Assert.Equal("ReportGenerator", host.CurrentStep);
+                Structs.ChoiceType message = host.Form.ReportList.Items.Cast<Structs.ChoiceType>().Single();
+                Assert.Equal("1", message.ChoiceTextCentre);
+                Assert.Contains("(Opgeslagen)", message.ChoiceTextRight);
+            }
+        }
+    }
+}
