@@ -115,10 +115,10 @@ namespace Melviria.EvriroXML.SMPWIN
             // Te verzenden zendingen           
             Zendingen zendingen_Sent = new Zendingen(); // Metadata
             XMLToObject xmlToObject = new XMLToObject();
-            bAuditOK = validity = xmlToObject.Zendingen(dalCor, zendingen_Sent); // Metadata jaarlijks te lezen
+            bAuditOK &= validity = xmlToObject.Zendingen(dalCor, zendingen_Sent); // Metadata jaarlijks te lezen
 
             Sended sended = new Sended();
-            bAuditOK = validity = sended.Zendingen(dalCor, year, declarationType, ref zendingen_Sent); // kent p18000 als declaratietype
+            bAuditOK &= validity = sended.Zendingen(dalCor, year, declarationType, ref zendingen_Sent); // kent p18000 als declaratietype
 
             PaymentPeriod paymentPeriod = new PaymentPeriod(declarationType, period_First, period_New, year);
             // From here on, every step works on Zendingen_ToSend, which Fill must have created.
@@ -126,15 +126,15 @@ namespace Melviria.EvriroXML.SMPWIN
             paymentPeriod.Zending(Zendingen_ToSend);
 
             NegativePremium negativePremium = new NegativePremium();
-            bAuditOK = validity = negativePremium.Zendingen(Zendingen_ToSend);
+            bAuditOK &= validity = negativePremium.Zendingen(Zendingen_ToSend);
 
             PostPayment postPayment = new PostPayment(period_New, year);
-            bAuditOK = validity = postPayment.Zendingen(Zendingen_ToSend);
+            bAuditOK &= validity = postPayment.Zendingen(Zendingen_ToSend);
 
-            bAuditOK = validity = SplitPeriodRetired.SplitPartPensionPeriods(Zendingen_ToSend, year);
+            bAuditOK &= validity = SplitPeriodRetired.SplitPartPensionPeriods(Zendingen_ToSend, year);
             
             ToSend toSend = new ToSend(period_New, declarationType, year);
-            bAuditOK = validity = toSend.Zendingen(Zendingen_ToSend, zendingen_Sent);
+            bAuditOK &= validity = toSend.Zendingen(Zendingen_ToSend, zendingen_Sent);
 
             CleanUp cleanUp = new CleanUp (supplementary, period_New);
             // The sent set is cleaned before Withdrawal compares it with the set to send, so that
@@ -142,7 +142,7 @@ namespace Melviria.EvriroXML.SMPWIN
             cleanUp.Zending(zendingen_Sent, false); //correction is obsolete from this point
             
             Withdrawal withdrawal = new Withdrawal(declarationType, year);
-            bAuditOK = validity = withdrawal.Zendingen(Zendingen_ToSend, zendingen_Sent); // kent p18000 registraties.
+            bAuditOK &= validity = withdrawal.Zendingen(Zendingen_ToSend, zendingen_Sent); // kent p18000 registraties.
 
             // This cleanup runs only after Withdrawal, so withdrawals are derived before
             // corrections in the set to send are treated as normal mutations.

@@ -883,9 +883,9 @@ namespace Melviria.EvriroXML.SMPWIN
                 // Everything before the last space goes into the street name. This value throws if
                 // it contains no space, which makes the address fail.
                 pa.Straatnaam = row["Straatnaam"].ToString().Substring(0, row["Straatnaam"].ToString().LastIndexOf(' '));
-                // Substring keeps the text from the last space onward, so the house number
-                // includes that leading space. A value with no space throws.
-                pa.Huisnummer = row["Huisnummer"].ToString().Substring(row["Huisnummer"].ToString().LastIndexOf(' '));
+                // The house number is the text after the last space, for example "12" from
+                // "Industrieweg 12".
+                pa.Huisnummer = row["Huisnummer"].ToString().Substring(row["Huisnummer"].ToString().LastIndexOf(' ') + 1);
                 // All spaces are removed, for example "1234 AB" becomes "1234AB".
                 pa.Postcode = row["Postcode"].ToString().Replace(" ", "");
                 pa.Woonplaatsnaam = row["Woonplaatsnaam"].ToString();
