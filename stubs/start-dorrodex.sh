@@ -34,6 +34,7 @@ line+=";ProviderCor:=firebird;DataSourceCor:=$FB_HOST;DatabaseCor:=$declarations
 line+=";PasswordCor:=$FB_PASSWORD;PortCor:=$FB_PORT;DialectCor:=3;CharsetCor:=UTF8;ServerTypeCor:=0;"
 for extra in "$@"; do line+="$extra;"; done
 
-export LANG=nl_NL.UTF-8 MONO_IOMAP=all
+# Windows Explorer is a host program: its stand-in in stubs/bin records what it was asked to open.
+export PATH="$root/stubs/bin:$PATH" EVRIRO_DATA LANG=nl_NL.UTF-8 MONO_IOMAP=all
 cd "$(dirname "$exe")"
 exec mono "$exe" "$line"

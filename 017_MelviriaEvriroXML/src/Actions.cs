@@ -786,9 +786,9 @@ namespace Melviria.EvriroXML
 					return true;
 
 				string Save_Path = Config.AppSettings( "Save_Path" );
-				// The trailing backslash makes Explorer treat the value as a folder.
-				if (!Save_Path.EndsWith( "\\" ))
-					Save_Path += "\\";
+				// The trailing separator makes Explorer treat the value as a folder.
+				if (!Save_Path.EndsWith( Path.DirectorySeparatorChar.ToString() ))
+					Save_Path += Path.DirectorySeparatorChar;
 				Process.Start( "explorer.exe", Save_Path );
 
 				// Next

@@ -73,10 +73,10 @@ namespace Melviria.EvriroXML
             // Ophalen bestandsnaam en opslaan directory in de config.
             if (Label_Import.Text != "")
             {
-                // Keep everything up to and including the last backslash, so the stored folder
+                // Keep everything up to and including the last separator, so the stored folder
                 // ends in a separator. For example, "C:\in\reply.xml" becomes "C:\in\". If the
-                // path has no backslash, LastIndexOf returns -1 and an empty string is stored.
-                Config.AppSettings("Import_Path", Label_Import.Text.Substring(0, Label_Import.Text.LastIndexOf("\\") + 1));
+                // path has no separator, LastIndexOf returns -1 and an empty string is stored.
+                Config.AppSettings("Import_Path", Label_Import.Text.Substring(0, Label_Import.Text.LastIndexOf(Path.DirectorySeparatorChar) + 1));
             }
         }
 

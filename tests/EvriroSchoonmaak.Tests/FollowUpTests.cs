@@ -116,6 +116,30 @@ namespace EvriroSchoonmaak.Tests
         }
 
         [Fact]
+        public void EndOpensTheSaveFolderInExplorer()
+        {
+            using (WizardHost host = AfterPeriodOne())
+            {
+                string log = Path.Combine(Path.GetTempPath(), "opened.log");
+                File.Delete(log);
+                System.Environment.SetEnvironmentVariable("PATH", Path.Combine(WizardHost.Stubs, "bin") + ":" + System.Environment.GetEnvironmentVariable("PATH"));
+                System.Environment.SetEnvironmentVariable("EVRIRO_DATA", Path.GetTempPath());
+                Config.AppSettings("Save_Path", Path.GetTempPath());
+
+                host.Wizard.Step_Next_Change("End", "Init");
+                host.Next();
+                Assert.Equal("End", host.CurrentStep);
+                host.Form.CheckOpenSaveFolder.Checked = true;
+                host.Next();
+
+                Assert.Equal("Unload", host.CurrentStep);
+                Assert.False(Log.ResumeIsBlocked, Log.LogToString(Log.Exceptions, "\n"));
+                for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("explorer.exe " + Path.GetTempPath(), File.ReadAllText(log).Trim());
+            }
+        }
+
+        [Fact]
         public void ReportModeListsTheMessagesOfTheYear()
         {
             using (WizardHost host = AfterPeriodOne())

@@ -61,10 +61,13 @@ namespace EvriroSchoonmaak.Tests
 
         bool Keep;
 
+        /// <summary>The repository's stand-ins.</summary>
+        public static string Stubs => Path.Combine(RepositoryRoot(), "stubs");
+
         static string NewPayroll()
         {
             string path = Firebird.NewDatabasePath("payroll");
-            RunScript(Firebird.Dal(path), Path.Combine(RepositoryRoot(), "stubs", "dorrodex", "payroll.sql"));
+            RunScript(Firebird.Dal(path), Path.Combine(Stubs, "dorrodex", "payroll.sql"));
             return path;
         }
 

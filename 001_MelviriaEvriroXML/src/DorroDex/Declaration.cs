@@ -287,7 +287,7 @@ namespace Melviria.EvriroXML.DorroDex
             } while (path == "" && cancelDlg != DialogResult.Yes);
             // A chosen path keeps only its folder, so "C:\out\Zending 5.xml" stores "C:\out\".
             // After a cancel the path is "", LastIndexOf gives -1 and the stored value becomes "".
-            Config.AppSettings("Save_Path", path.Substring(0, path.LastIndexOf('\\') + 1));
+            Config.AppSettings("Save_Path", path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar) + 1));
 
             if (result)
             {

@@ -414,7 +414,7 @@ namespace Melviria.EvriroXML.SMPWIN
 
             // After a cancel, sSaveLocation is "". LastIndexOf then returns -1, so Substring(0, 0)
             // stores an empty Save_Path. For "C:\a\x.xml" the stored value is "C:\a\".
-            Config.AppSettings("Save_Path", sSaveLocation.Substring(0, sSaveLocation.LastIndexOf('\\') + 1));
+            Config.AppSettings("Save_Path", sSaveLocation.Substring(0, sSaveLocation.LastIndexOf(Path.DirectorySeparatorChar) + 1));
 
             if (bFileWriteOK)
             {
