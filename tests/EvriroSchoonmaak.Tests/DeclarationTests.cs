@@ -15,7 +15,7 @@ namespace EvriroSchoonmaak.Tests
         static readonly string XsdFolder = Path.GetDirectoryName(typeof(Melviria.EvriroXML.EvriroSchoonmaak).Assembly.Location);
 
         /// <summary>Starts the wizard, chooses the period and all employees or a selection.</summary>
-        static void ChooseDeclaration(WizardHost host, int choice, bool selection)
+        internal static void ChooseDeclaration(WizardHost host, int choice, bool selection)
         {
             host.Next();
             Assert.Equal("Declaration_Choice", host.CurrentStep);

@@ -14,10 +14,7 @@ namespace EvriroSchoonmaak.Tests
         static WizardHost AfterPeriodOne()
         {
             WizardHost first = new WizardHost();
-            first.Next();
-            first.Form.DeclarationChoice.SelectedIndex = 0;
-            first.Next();
-            first.Form.PersionSelectionChoice.SelectedIndex = 0;
+            DeclarationTests.ChooseDeclaration(first, 0, false);
             first.NextUntil("Declaration_ValidateXML");
             first.Write(Path.Combine(Path.GetTempPath(), "Zending periode 1 vervolg.xml"));
             return new WizardHost(first);
@@ -79,10 +76,7 @@ namespace EvriroSchoonmaak.Tests
             {
                 host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'G'");
                 Firebird.Dal(host.PayrollPath).Execute_NonQuery("UPDATE TBL_JOURNAALDATA SET JD_CALCULATEWAGEBASE = 3200 WHERE JD_EMPLOYEEID = 101 AND JD_PERIOD = 1 AND JD_RUBRIQUE = 1390");
-                host.Next();
-                host.Form.DeclarationChoice.SelectedIndex = 1;
-                host.Next();
-                host.Form.PersionSelectionChoice.SelectedIndex = 0;
+                DeclarationTests.ChooseDeclaration(host, 1, false);
                 host.NextUntil("Declaration_ValidateXML");
                 Assert.Equal("Declaration_ValidateXML", host.CurrentStep);
 
@@ -100,10 +94,7 @@ namespace EvriroSchoonmaak.Tests
             {
                 host.Declarations.Execute_NonQuery("UPDATE EvriroXML_Bericht SET Status = 'G'");
                 Firebird.Dal(host.PayrollPath).Execute_NonQuery("UPDATE TBL_WERKGEVER_AANSLUIT SET WG_NUMMER_PENSIOENFONDS = '987654321'");
-                host.Next();
-                host.Form.DeclarationChoice.SelectedIndex = 0;
-                host.Next();
-                host.Form.PersionSelectionChoice.SelectedIndex = 0;
+                DeclarationTests.ChooseDeclaration(host, 0, false);
                 host.NextUntil("Declaration_ValidateXML");
 
                 Assert.True(Log.ResumeIsBlocked);
