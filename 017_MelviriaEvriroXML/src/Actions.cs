@@ -820,7 +820,7 @@ namespace Melviria.EvriroXML
 			string strDate = d.Day.ToString( "00" ) + d.Month.ToString( "00" ) + d.Year.ToString( "0000" ) + d.Hour.ToString( "00" ) + d.Minute.ToString( "00" ) + d.Second.ToString( "00" );
 			// The database file name without folder and extension, for example "firma" from
 			// "C:\data\firma.mdb". It relies on a dot appearing after the last backslash.
-			string strDataBase = p.CommandLineProperties.Database.Substring( p.CommandLineProperties.Database.LastIndexOf( "\\" ) + 1, p.CommandLineProperties.Database.LastIndexOf( '.' ) - p.CommandLineProperties.Database.LastIndexOf( "\\" ) - 1 );
+			string strDataBase = p.CommandLineProperties.Database.Substring( p.CommandLineProperties.Database.LastIndexOf( Path.DirectorySeparatorChar ) + 1, p.CommandLineProperties.Database.LastIndexOf( '.' ) - p.CommandLineProperties.Database.LastIndexOf( Path.DirectorySeparatorChar ) - 1 );
 
 			try
 			{
@@ -834,7 +834,7 @@ namespace Melviria.EvriroXML
 							filename = p.CommandLineProperties.DataSource.Substring( 0, p.CommandLineProperties.DataSource.LastIndexOf( "\\" ) + 1 );
 							break;
 						case "DORRODEX":
-							filename = p.CommandLineProperties.Database.Substring( 0, p.CommandLineProperties.Database.LastIndexOf( "\\" ) + 1 );
+							filename = p.CommandLineProperties.Database.Substring( 0, p.CommandLineProperties.Database.LastIndexOf( Path.DirectorySeparatorChar ) + 1 );
 							break;
 						default:
 							filename = "";
@@ -1773,7 +1773,7 @@ namespace Melviria.EvriroXML
 			{
 				// Adds the database file name without folder and extension to the window title.
 				if (p.CommandLineProperties.Database != null)
-					evriroSchoonmaak.Text += p.CommandLineProperties.Database.Substring( p.CommandLineProperties.Database.LastIndexOf( "\\" ) + 1, p.CommandLineProperties.Database.LastIndexOf( '.' ) - p.CommandLineProperties.Database.LastIndexOf( "\\" ) - 1 );
+					evriroSchoonmaak.Text += p.CommandLineProperties.Database.Substring( p.CommandLineProperties.Database.LastIndexOf( Path.DirectorySeparatorChar ) + 1, p.CommandLineProperties.Database.LastIndexOf( '.' ) - p.CommandLineProperties.Database.LastIndexOf( Path.DirectorySeparatorChar ) - 1 );
 				// Anchors are cleared before the controls are placed, so moving and resizing them
 				// does not stretch them against the current form size. The real anchors are
 				// applied after placement.
