@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
-# Stand-in for the parent program DORRODEX, which starts the wizard: it makes sure Firebird runs,
-# creates the payroll database from stubs/dorrodex/payroll.sql when it is missing, and starts
-# EvriroSchoonmaak.exe with the parent's command line. Extra arguments (Report, Support,
+# Stand-in for the parent program DORRODEX, which starts the wizard: it makes sure Firebird and a
+# PDF printer run, creates the payroll database from stubs/dorrodex/payroll.sql when it is missing,
+# and starts EvriroSchoonmaak.exe with the parent's command line. Extra arguments (Report, Support,
 # StackTrace, UitgifteDatumEvriroNr:=ddMMyyyy) are added to that command line.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
@@ -18,6 +18,11 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/"$FB_PORT") 2>/dev/null; then
     sleep 1
   done
 fi
+# A PDF printer (cups-pdf) stands in for the printer that the print preview needs.
+pgrep -x cupsd >/dev/null || cupsd
+for _ in $(seq 1 30); do lpstat -r 2>/dev/null | grep -q 'scheduler is running' && break; sleep 1; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+lpadmin -d PDF
 mkdir -p "$EVRIRO_DATA"
 chown firebird:firebird "$EVRIRO_DATA"
 if [ ! -f "$payroll" ]; then
@@ -34,7 +39,8 @@ line+=";ProviderCor:=firebird;DataSourceCor:=$FB_HOST;DatabaseCor:=$declarations
 line+=";PasswordCor:=$FB_PASSWORD;PortCor:=$FB_PORT;DialectCor:=3;CharsetCor:=UTF8;ServerTypeCor:=0;"
 for extra in "$@"; do line+="$extra;"; done
 
-# Windows Explorer is a host program: its stand-in in stubs/bin records what it was asked to open.
+# Windows Explorer and the desktop's program for .xls files are host programs: their stand-ins in
+# stubs/bin record what they were asked to open.
 export PATH="$root/stubs/bin:$PATH" EVRIRO_DATA LANG=nl_NL.UTF-8 MONO_IOMAP=all
 cd "$(dirname "$exe")"
 exec mono "$exe" "$line"

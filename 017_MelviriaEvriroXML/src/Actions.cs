@@ -854,7 +854,12 @@ namespace Melviria.EvriroXML
 						else
 						{
 							p.Declaration.ReportToExcel( filename );
-							Process.Start( filename );
+							// Mono on Linux does not hand a document to the desktop's xdg-open, so
+							// it is called by name there.
+							if (Environment.OSVersion.Platform == PlatformID.Unix)
+								Process.Start( "xdg-open", "\"" + filename + "\"" );
+							else
+								Process.Start( filename );
 						}
 					} while (filename == "" && cancelExcelWizard != DialogResult.Yes);
 				}
