@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Melviria.EvriroXML;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace EvriroSchoonmaak.Tests
@@ -127,6 +128,26 @@ namespace EvriroSchoonmaak.Tests
                 Assert.False(Log.ResumeIsBlocked, Log.LogToString(Log.Exceptions, "\n"));
                 for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
                 Assert.Equal("explorer.exe " + Path.GetTempPath(), File.ReadAllText(log).Trim());
+            }
+        }
+
+        [Fact]
+        public void ExcelReportHoldsTheStoredMessageAndItsDetails()
+        {
+            using (WizardHost host = new WizardHost())
+            {
+                DeclarationTests.ChooseDeclaration(host, 0, false);
+                host.NextUntil("Declaration_ValidateXML");
+                host.Write(Path.Combine(Path.GetTempPath(), "Zending periode 1 rapport.xml"));
+                string file = Path.Combine(Path.GetTempPath(), "EvriroRapport.xls");
+
+                Assert.True(host.P.Declaration.ReportToExcel(file));
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    HSSFWorkbook book = new HSSFWorkbook(stream);
+                    Assert.Contains("123456789", book.GetSheet("EvriroXML_Bericht").GetRow(1).Cells.Select(c => c.StringCellValue));
+                    Assert.Equal(6, book.GetSheet("EvriroXML_BerichtDetail").LastRowNum);
+                }
             }
         }
 
