@@ -20,6 +20,7 @@ namespace PDFLibrary
         private static int mPage = 0;
         private static int mPageSaved = 0;
         private static int mCopiesNumber;
+        private static short mCopies;
         private static WebSupergoo.ABCpdf5.Doc dCurrentDoc = null; 
 
 
@@ -509,10 +510,13 @@ namespace PDFLibrary
             pdDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(DoPrintPage);
 
             printDlg.UseEXDialog = true;
+            printDlg.Document = pdDoc;
             // Page numbers in the dialog are one-based and run over the pages of the current
             // document.
             pdDoc.PrinterSettings.FromPage = 1;
             pdDoc.PrinterSettings.MinimumPage = 1;
+            // The dialog refuses a range that ends before it starts: it offers the first document's pages.
+            pdDoc.PrinterSettings.ToPage = oPDFs.ItemCount() > 0 ? oPDFs.Item(0).GetPageCount() : 1;
             printDlg.AllowSomePages = true;
             if (printDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -527,17 +531,20 @@ namespace PDFLibrary
         /// </summary>
         private static void DoBeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            mPage = 1;
             if (pcPrintDocs.ItemCount() > 0)
             {
                 dCurrentDoc = pcPrintDocs.Item(0).ABCPDFDoc;
             }
-            // ToPage is 0 unless some pages were chosen, and DoPrintPage stops after ToPage.
-            if (pdDoc.PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages) pdDoc.PrinterSettings.ToPage = dCurrentDoc.PageCount;
+            // Unless some pages were chosen, every page is printed: each copy runs from FromPage to ToPage.
+            if (pdDoc.PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages) { pdDoc.PrinterSettings.FromPage = 1; pdDoc.PrinterSettings.ToPage = dCurrentDoc.PageCount; }
+            mPage = pdDoc.PrinterSettings.FromPage;
             // The page number is saved here so EndPrint can set the document back to it after
             // printing.
             mPageSaved = dCurrentDoc.PageNumber;
             mCopiesNumber = 1;
+            // DoPrintPage repeats the pages for each copy, so the printer itself is asked for one.
+            mCopies = pdDoc.PrinterSettings.Copies;
+            pdDoc.PrinterSettings.Copies = 1;
         }
 
         private static void DoEndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
@@ -572,7 +579,7 @@ namespace PDFLibrary
                 dCurrentDoc.PageNumber = mPage;
                 // Uncollated printing repeats a page until Copies is reached, then moves on; with
                 // 2 copies the order is 1,1,2,2.
-                if (mCopiesNumber++ >= pdDoc.PrinterSettings.Copies)
+                if (mCopiesNumber++ >= mCopies)
                 {
                     mPage++;
                     mCopiesNumber = 1;
@@ -585,7 +592,7 @@ namespace PDFLibrary
                 e.HasMorePages = (mPage <= pdDoc.PrinterSettings.ToPage);
                 // Collated printing goes back to FromPage after ToPage for each remaining copy,
                 // giving 1,2,1,2.
-                if (!e.HasMorePages && (mCopiesNumber < pdDoc.PrinterSettings.Copies))
+                if (!e.HasMorePages && (mCopiesNumber < mCopies))
                 {
                     mCopiesNumber++;
                     mPage = pdDoc.PrinterSettings.FromPage;

@@ -185,6 +185,29 @@ namespace PDFLibrary.Tests
         }
 
         [Fact]
+        public void ChosenPagesArePrintedOncePerCopyAndThePrinterIsAskedForOneCopy()
+        {
+            string error;
+            PrintDocument print = new PrintDocument { PrintController = new PreviewPrintController() };
+            // What the print dialog hands on: page 2 of 2, two copies, not collated.
+            print.PrinterSettings.PrintRange = PrintRange.SomePages;
+            print.PrinterSettings.FromPage = print.PrinterSettings.ToPage = 2;
+            print.PrinterSettings.Copies = 2;
+            print.PrinterSettings.Collate = false;
+            Type library = typeof(PDFLibrary);
+            BindingFlags own = BindingFlags.Static | BindingFlags.NonPublic;
+            library.GetField("pdDoc", own).SetValue(null, print);
+            library.GetField("pcPrintDocs", own).SetValue(null, PDFLibrary.SplitPDF(Pdfs.Tagged(folder), out error));
+            foreach (string handler in new[] { "BeginPrint", "EndPrint", "PrintPage" })
+                print.GetType().GetEvent(handler).AddEventHandler(print, Delegate.CreateDelegate(print.GetType().GetEvent(handler).EventHandlerType, library.GetMethod("Do" + handler, own)));
+
+            print.Print();
+
+            Assert.Equal(2, ((PreviewPrintController)print.PrintController).GetPreviewPageInfo().Length);
+            Assert.Equal(1, print.PrinterSettings.Copies);
+        }
+
+        [Fact]
         public void TheComWrappersCallTheirJobs()
         {
             IPDFLibrary com = new PDFLibrary();
