@@ -108,6 +108,20 @@ namespace EvriroSchoonmaak.Tests
         }
 
         [Fact]
+        public void EmployeeWithoutBirthDateFailsTheFillWithItsError()
+        {
+            using (WizardHost host = new WizardHost())
+            {
+                Firebird.Dal(host.PayrollPath).Execute_NonQuery("UPDATE TBL_WERKNEMER_NAW SET PE_GEBOORTEDATUM = NULL WHERE PE_REL_ID = 101");
+                ChooseDeclaration(host, 0, false);
+                host.NextUntil("Declaration_ValidateXML");
+
+                Assert.Equal("Declaration_Fill", host.CurrentStep);
+                Assert.Contains("DorroDex.Fill:LoonPeriode", Log.LogToString(Log.Exceptions, "\n"));
+            }
+        }
+
+        [Fact]
         public void PeriodTwoAfterApprovalSendsTheChangesAndTheWithdrawal()
         {
             WizardHost first = new WizardHost();

@@ -300,8 +300,8 @@ namespace Melviria.EvriroXML.DorroDex
 
                     Persoon p = null;
                     // A failing Add is taken as a BSN already present. The first person with that
-                    // BSN is kept, and this row is only logged. Any other exception inside this
-                    // block is also reported as a duplicate.
+                    // BSN is kept, and this row is only logged. An exception after the Add is
+                    // logged and makes the declaration invalid.
                     try
                     {
                         p = w.Personen.Add(pers["BSN"].ToString());
@@ -323,8 +323,16 @@ namespace Melviria.EvriroXML.DorroDex
                         // a DataTable filter and must be numeric.
                         ar = ArbeidsVerhouding(p, w.Loontijdvak);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        if (p != null)
+                        {
+                            Log.Exceptions.Add(ex.Message + ", " + ex.Source + ", DorroDex.Fill:Persoon(BSN:" + pers["BSN"].ToString() + ")\t");
+                            if (Log.StackTrace)
+                                Log.Exceptions.Add(ex.StackTrace + "\t");
+                            valid = false;
+                            continue;
+                        }
                         Log.Messages.Add("[Poortcontrole:2099], er zijn meerdere personen met het BSN-nummer:" + pers["BSN"].ToString() + "\r\n" +
                             "De medewerker met LoonNr:" + w.Personen[pers["BSN"].ToString()].LoonNrExtern + " is verwerkt\r\n" + 
                             "De medwerker met LoonNr:" + pers["LoonNrExtern"].ToString() + " is niet verwerkt");
@@ -752,12 +760,14 @@ namespace Melviria.EvriroXML.DorroDex
                 }
                 catch
                 {
+                    if (lp != null)
+                        throw;
                     // Merge into the existing pay period with the same range. Only FBOLoonsom and
                     // PensioengevendLoon are summed. For example, 100 and 50 give "150". Days,
                     // hours, line type and premiums keep the first row's values.
                     lp = k.Loonperiodes[ReportStart.ToString("ddMMyyyy") + "|" + ReportEnd.ToString("ddMMyyyy")];
                     lp.FBOLoonsom = datarijen1.GetUpperBound(0) == -1 ? lp.FBOLoonsom : (Convert.ToDouble(lp.FBOLoonsom) + Convert.ToDouble(datarijen1[0]["FBOLoonsom"])).ToString();
-                    lp.PensioengevendLoon = datarijen3.GetUpperBound(0) == -1 ? lp.PensioengevendLoon : (Convert.ToDouble(lp.PensioengevendLoon) + Convert.ToInt32(datarijen3[0]["PensioengevendLoon"])).ToString();
+                    lp.PensioengevendLoon = datarijen3.GetUpperBound(0) == -1 ? lp.PensioengevendLoon : (Convert.ToDouble(lp.PensioengevendLoon) + Convert.ToDouble(datarijen3[0]["PensioengevendLoon"])).ToString();
                     lp.PostPayment = postPayment;
                     prem = true;
                     wn = true;
