@@ -379,10 +379,10 @@ namespace Melviria
             try
             {
                 string s1 = Connection.ConnectionString;
-                // This takes the text after "Data Source=" and cuts off the length of ".mdb" plus
-                // one more character from the end. Like Database_Delete, it relies on Data Source
-                // being the last key in the connection string.
-                string path = s1.Substring(s1.IndexOf("Data Source=") + ("Data Source=").Length, s1.Length - (s1.IndexOf("Data Source=") + ("Data Source=").Length + (".mdb").Length) - 1);
+                // This takes the text after "Data Source=" minus the last character, as in
+                // Database_Delete, and keeps the folder of that file. Like Database_Delete, it
+                // relies on Data Source being the last key in the connection string.
+                string path = Path.GetDirectoryName(s1.Substring(s1.IndexOf("Data Source=") + ("Data Source=").Length, s1.Length - (s1.IndexOf("Data Source=") + ("Data Source=").Length) - 1));
 
                 DirectoryInfo i = new DirectoryInfo(path);
                 // Only the *.mdb pattern is searched, and subfolders are not included.
