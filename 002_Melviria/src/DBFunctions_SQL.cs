@@ -106,9 +106,8 @@ namespace Melviria
         }
 
         /// <summary>
-        /// Overload that can make the new column an identity column. In that case only
-        /// "IDENTITY(seed,increment)" follows the name: ColumnType, length and null settings are
-        /// ignored.
+        /// Overload that can make the new column an identity column. In that case only the type and
+        /// "IDENTITY(seed,increment)" follow the name: length and null settings are ignored.
         /// </summary>
         public override bool Column_Create(string TableName, string ColumnName, ColumnTypes ColumnType, int ColumnLengte, bool ColumnAllowsNull, bool CreateTableIfNotExists, bool ColumnIsAutoNumber, int Seed, int Increment)
         {
@@ -137,7 +136,7 @@ namespace Melviria
                             cmd.CommandTimeout = CommandTimeOut;
                             cmd.CommandText = "CREATE TABLE " + TableName + "("
                                                               + ColumnName + " "
-                                                              + (ColumnIsAutoNumber ? "IDENTITY(" + Seed + "," + Increment + ")"
+                                                              + (ColumnIsAutoNumber ? ConvertColumnType(ColumnType) + " IDENTITY(" + Seed + "," + Increment + ")"
                                                                                     : ConvertColumnType(ColumnType) + " "
                                                                                       + (ColumnType == ColumnTypes.String ? "(" + ColumnLengte + ") " : "")
                                                                                       + (ColumnAllowsNull ? "NULL" : "NOT NULL")
@@ -158,7 +157,7 @@ namespace Melviria
                         cmd.CommandTimeout = CommandTimeOut;
                         cmd.CommandText = "ALTER TABLE " + TableName + " ADD "
                                                               + ColumnName + " "
-                                                              + (ColumnIsAutoNumber ? "IDENTITY(" + Seed + "," + Increment + ")"
+                                                              + (ColumnIsAutoNumber ? ConvertColumnType(ColumnType) + " IDENTITY(" + Seed + "," + Increment + ")"
                                                                                     : ConvertColumnType(ColumnType) + " "
                                                                                       + (ColumnType == ColumnTypes.String ? "(" + ColumnLengte + ") " : "")
                                                                                       + (ColumnAllowsNull ? "NULL" : "NOT NULL")
@@ -257,7 +256,7 @@ namespace Melviria
                 using (DbCommand cmd = Connection.CreateCommand())
                 {
                     cmd.CommandTimeout = CommandTimeOut;
-                    cmd.CommandText = "ALTER TABLE " + TableName + " IDENTITY COLUMN "
+                    cmd.CommandText = "ALTER TABLE " + TableName + " ALTER COLUMN "
                                                           + ColumnName + " "
                                                           + (ColumnIsAutoNumber ? "IDENTITY(" + Seed + "," + Increment + ")"
                                                                                 : ConvertColumnType(ColumnType)
@@ -359,16 +358,16 @@ namespace Melviria
                             Connection.Open();
 
                         cmd.ExecuteNonQuery();
-                        // The connection is closed before switching back, so ChangeDatabase below
-                        // acts on a closed connection; it is reopened right after.
+                        // The connection is closed here and reopened before switching back below.
                         Connection.Close();
                     }
-                    // Switching back restores the connection to the new database so later calls on
-                    // this object use it.
-                    Connection.ChangeDatabase(databaseName);
 
                     if (Connection.State == ConnectionState.Closed)
                         Connection.Open();
+
+                    // Switching back restores the connection to the new database so later calls on
+                    // this object use it.
+                    Connection.ChangeDatabase(databaseName);
 
                     returnValue = true;
                 }
@@ -403,13 +402,14 @@ namespace Melviria
                     if (Connection.State == ConnectionState.Closed)
                         Connection.Open();
 
+                    string databaseName = Connection.Database;
+                    // A database in use cannot be dropped, so the command is issued from master.
+                    Connection.ChangeDatabase("master");
+
                     using (DbCommand cmd = Connection.CreateCommand())
                     {
                         cmd.CommandTimeout = CommandTimeOut;
-                        // DROP DATABASE is sent while the connection's current database is the one
-                        // being dropped; the server's own rules decide whether that succeeds, and
-                        // any failure is collected.
-                        cmd.CommandText = "DROP DATABASE " + Connection.Database;
+                        cmd.CommandText = "DROP DATABASE " + databaseName;
                         cmd.ExecuteNonQuery();
                         returnValue = true;
                     }
@@ -640,8 +640,8 @@ namespace Melviria
 
         /// <summary>
         /// The "Indexes" collection returns one row per index, so an index may appear once. The
-        /// detailed form also reads COLUMN_NAME, so it depends on that column being in the
-        /// collection's result.
+        /// detailed form reads the "IndexColumns" collection, which has one row per index column
+        /// and includes COLUMN_NAME.
         /// </summary>
         public override List<string> Index_List(string TableName, bool ReturnIndexNameOnly)
         {
@@ -651,7 +651,7 @@ namespace Melviria
                 if (Connection.State == ConnectionState.Closed)
                     Connection.Open();
 
-                using (DataTable dt = Connection.GetSchema("Indexes", new string[] { null, null, TableName }))
+                using (DataTable dt = Connection.GetSchema(ReturnIndexNameOnly ? "Indexes" : "IndexColumns", new string[] { null, null, TableName }))
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -1225,7 +1225,7 @@ WHERE pk.TABLE_NAME = '" + EscapeLiteral(TableName) + @"'
 
                         if (Values.GetUpperBound(0) > -1)
                         {
-                            statementToExecute += "(" + "\r\n";
+                            statementToExecute += "VALUES (" + "\r\n";
 
                             for (int i = 0; i <= Values.GetUpperBound(0); i++)
                             {
@@ -1488,7 +1488,7 @@ WHERE pk.TABLE_NAME = '" + EscapeLiteral(TableName) + @"'
 
         /// <summary>
         /// Overload that makes the first column an identity column; with ColumnIsAutoNumber set,
-        /// the type and null settings are ignored as in Column_Create.
+        /// the length and null settings are ignored as in Column_Create.
         /// </summary>
         public override bool Table_Create(string TableName, string ColumnName, ColumnTypes ColumnType, int ColumnLengte, bool ColumnAllowsNull, bool ColumnIsAutoNumber, int Seed, int Increment)
         {
@@ -1506,7 +1506,7 @@ WHERE pk.TABLE_NAME = '" + EscapeLiteral(TableName) + @"'
                     cmd.CommandTimeout = CommandTimeOut;
                     cmd.CommandText = "CREATE TABLE " + TableName + "("
                                                       + ColumnName + " "
-                                                      + (ColumnIsAutoNumber ? "IDENTITY(" + Seed + "," + Increment + ")"
+                                                      + (ColumnIsAutoNumber ? ConvertColumnType(ColumnType) + " IDENTITY(" + Seed + "," + Increment + ")"
                                                                             : ConvertColumnType(ColumnType) + " "
                                                                               + (ColumnType == ColumnTypes.String ? "(" + ColumnLengte + ") " : "")
                                                                               + (ColumnAllowsNull ? "NULL" : "NOT NULL")
@@ -1621,7 +1621,7 @@ WHERE pk.TABLE_NAME = '" + EscapeLiteral(TableName) + @"'
                 case ColumnTypes.String:
                     return "VARCHAR";
                 case ColumnTypes.Text:
-                    return "LONGTEXT";
+                    return "VARCHAR(MAX)";
                 case ColumnTypes.Boolean:
                     return "BIT";
                 case ColumnTypes.Date:
