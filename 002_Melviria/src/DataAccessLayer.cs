@@ -852,7 +852,7 @@ namespace Melviria
                         Connection.Open();
                     }
 
-                    Value = command.ExecuteReader();                    
+                    Value = command.ExecuteReader(KeepConnectionOpen ? CommandBehavior.Default : CommandBehavior.CloseConnection);
                 }
             }
             catch (Exception ex)
@@ -862,7 +862,7 @@ namespace Melviria
             }
             finally
             {
-                if (Connection != null && KeepConnectionOpen == false && Connection.State != ConnectionState.Closed)
+                if (Value == null && Connection != null && KeepConnectionOpen == false && Connection.State != ConnectionState.Closed)
                 {
                     Connection.Close();
                 }

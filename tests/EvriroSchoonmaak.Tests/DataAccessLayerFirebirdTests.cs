@@ -66,6 +66,11 @@ namespace EvriroSchoonmaak.Tests
                     Assert.True(reader.Read(), Log(dal));
                     Assert.Equal("Piet", reader.GetString(1));
                 }
+                // Without KeepConnectionOpen the reader closes the connection when it is closed.
+                dal.KeepConnectionOpen = false;
+                using (DbDataReader reader = dal.Execute_Reader("SELECT Naam FROM Klant"))
+                    Assert.True(reader.Read(), Log(dal));
+                dal.KeepConnectionOpen = true;
 
                 DbDataAdapter adapter = dal.Execute_Adapter("SELECT Id, Naam FROM Klant");
                 Assert.NotNull(adapter);
