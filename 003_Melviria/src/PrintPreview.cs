@@ -97,7 +97,7 @@ namespace Melviria
             // pages.
             if (e.PrintAction.Equals(PrintAction.PrintToPrinter))
             {
-                PrintDialog.ShowDialog();
+                e.Cancel = PrintDialog.ShowDialog() != DialogResult.OK;
             }
         }
 
