@@ -297,9 +297,18 @@ namespace Melviria.EvriroXML
                         persoon.Geslacht = xmlPersoonZoekRow["Geslacht"].ToString();
                         persoon.Naam = xmlPersoonZoekRow["Naam"].ToString();
                         persoon.Voorletters = xmlPersoonZoekRow["Voorletters"].ToString();
-                        persoon.Voorvoegsels = xmlPersoonZoekRow["Voorvoegsels"].ToString();
-                        persoon.PartnerGeslachtsnaam = xmlPersoonZoekRow["PartnerGeslachtsnaam"].ToString();
-                        persoon.PartnerVoorvoegsel = xmlPersoonZoekRow["PartnerVoorvoegsel"].ToString();
+                        if (xmlPersoonZoekRow.Table.Columns.Contains("Voorvoegsels"))
+                        {
+                            persoon.Voorvoegsels = xmlPersoonZoekRow["Voorvoegsels"].ToString();
+                        }
+                        if (xmlPersoonZoekRow.Table.Columns.Contains("PartnerGeslachtsnaam"))
+                        {
+                            persoon.PartnerGeslachtsnaam = xmlPersoonZoekRow["PartnerGeslachtsnaam"].ToString();
+                        }
+                        if (xmlPersoonZoekRow.Table.Columns.Contains("PartnerVoorvoegsel"))
+                        {
+                            persoon.PartnerVoorvoegsel = xmlPersoonZoekRow["PartnerVoorvoegsel"].ToString();
+                        }
                         pWoonAdres = WoonAdres(xmlDataSet, persoon.WoonAdres, xmlPersoonZoekRow["Persoon_Id"].ToString());
                     }
                     catch
