@@ -44,12 +44,12 @@ namespace PDFLibrary
 
         #region destructor
         /// <summary>
-        /// The finalizer runs Dispose, which goes into the managed Doc; that Doc may already be
+        /// The finalizer does not go into the managed Doc; that Doc may already be
         /// finalized at that point.
         /// </summary>
         ~PDFObject()
         {
-            Dispose();
+            Dispose(false);
         }
         #endregion
 
@@ -91,14 +91,19 @@ namespace PDFLibrary
         /// </summary>
         public void Dispose()
         {
+            Dispose(true);
+
+            GC.SuppressFinalize(this);
+        }
+
+        private void Dispose(bool disposing)
+        {
             if (!this.disposed)
             {
                 // Free up the PDF document.
-                FreeFile();
+                if (disposing) FreeFile();
                 this.disposed = true;
             }
-
-            GC.SuppressFinalize(this);
         }
         #endregion
 
