@@ -100,6 +100,7 @@ namespace Melviria.EvriroXML
                             KenmerkenAV kenmerkenAV = zendingen_ToSend[Convert.ToInt32(keyParts[(int)KP.BerichtId])].Werkgevers[keyParts[(int)KP.Aansluitnummer]].Personen[keyParts[(int)KP.BSN]].ArbeidsVerhoudingen[keyParts[(int)KP.DatumInDienst]].KenmerkenAVen[keyParts[(int)KP.DatumIngang]];
                             if (kenmerkenAV.Loonperiodes.ContainsKey(keyParts[(int)KP.BeginEindDatumAfwLTV]))
                                 zendingen_ToSend[Convert.ToInt32(keyParts[(int)KP.BerichtId])].Werkgevers[keyParts[(int)KP.Aansluitnummer]].Personen[keyParts[(int)KP.BSN]].ArbeidsVerhoudingen[keyParts[(int)KP.DatumInDienst]].KenmerkenAVen[keyParts[(int)KP.DatumIngang]].Loonperiodes.Remove(keyParts[(int)KP.BeginEindDatumAfwLTV]);
+                            WerkgeverControletotalen(zendingen_ToSend[Convert.ToInt32(keyParts[(int)KP.BerichtId])].Werkgevers[keyParts[(int)KP.Aansluitnummer]]);
                         }
                     }
                 }
