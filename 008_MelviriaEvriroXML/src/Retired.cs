@@ -144,8 +144,8 @@ namespace Melviria.EvriroXML
         }
 
         /// <summary>
-        /// True only if every pay period either starts on or before the leave date, received
-        /// moved-in late payments, or still holds premiums.
+        /// True only if a date cannot be read or every pay period either starts on or before the
+        /// leave date, received moved-in late payments, or still holds premiums.
         /// </summary>
         private bool LoonPeriodes(KenmerkenAV k_ToSend, string DatumUitDienst)
         {
@@ -159,7 +159,7 @@ namespace Melviria.EvriroXML
                 foreach (LoonPeriode l in k_ToSend.Loonperiodes.Values)
                 {
                     // Dates are parsed as ddMMyyyy, e.g. "31122023" gives 31 Dec 2023; a shorter
-                    // or empty string throws and the whole check returns false.
+                    // or empty string throws and the whole check returns true so the person is kept.
                     DateTime outDate = new DateTime(Convert.ToInt32(DatumUitDienst.Substring(4, 4)), Convert.ToInt32(DatumUitDienst.Substring(2, 2)), Convert.ToInt32(DatumUitDienst.Substring(0, 2)));
                     DateTime startDate = new DateTime(Convert.ToInt32(l.AfwijkendLoontijdvak.BegindatumAfwLTV.Substring(4, 4)), Convert.ToInt32(l.AfwijkendLoontijdvak.BegindatumAfwLTV.Substring(2, 2)), Convert.ToInt32(l.AfwijkendLoontijdvak.BegindatumAfwLTV.Substring(0, 2)));
                     // A period starting on or after day of leaving still counts if late payments
@@ -187,7 +187,7 @@ namespace Melviria.EvriroXML
             {
                 Log.Exceptions.Add(Ex.Message + ", " + Ex.Source + ", Audit.Retired:LoonPeriodes\t");
                 if (Log.StackTrace) { Log.Exceptions.Add(Ex.StackTrace + "\t"); }
-                return false;
+                return true;
             }
         }
 
