@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using System.Diagnostics;
+using System.Text;
 
 namespace Melviria
 {
@@ -20,7 +21,7 @@ namespace Melviria
             FileDrop=1,
             FileGroupDescriptor=2,
             BitMap=3,
-            xml=FileDrop|FileGroupDescriptor
+            xml=FileGroupDescriptor
         }
 
         private DropTypes DropType { get; set; }
@@ -41,17 +42,17 @@ namespace Melviria
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 // Enum CompareTo compares the underlying values, so the configured effect is
-                // allowed only when DropType is numerically greater than the format's value. For
-                // example, DropType 2 allows FileDrop (1) but not FileGroupDescriptor (2).
-                e.Effect = ((this.DropType.CompareTo(DropTypes.FileDrop) == 1) ? DragDropEffects : DragDropEffects.None);
+                // allowed only when DropType is numerically at least the format's value. For
+                // example, DropType 2 allows FileDrop (1) and FileGroupDescriptor (2) but not BitMap (3).
+                e.Effect = ((this.DropType.CompareTo(DropTypes.FileDrop) >= 0) ? DragDropEffects : DragDropEffects.None);
             }
             else if (e.Data.GetDataPresent("FileGroupDescriptor"))  //you get this from outlook sometimes
             {
-                e.Effect = ((this.DropType.CompareTo(DropTypes.FileGroupDescriptor) == 1) ? DragDropEffects : DragDropEffects.None);
+                e.Effect = ((this.DropType.CompareTo(DropTypes.FileGroupDescriptor) >= 0) ? DragDropEffects : DragDropEffects.None);
             }
             else if (e.Data.GetDataPresent(typeof(Bitmap)))
             {
-                e.Effect = ((this.DropType.CompareTo(DropTypes.BitMap) == 1) ? DragDropEffects : DragDropEffects.None);
+                e.Effect = ((this.DropType.CompareTo(DropTypes.BitMap) >= 0) ? DragDropEffects : DragDropEffects.None);
             }
             else
             {
@@ -110,9 +111,14 @@ namespace Melviria
             string FileGroupDescriptorContent="";
             using(StreamReader sr = new StreamReader((Stream)e.Data.GetData("FileGroupDescriptor")))
             {
-                FileGroupDescriptorContent = sr.ReadToEnd();
-                // The descriptor bytes are read as text, and null and 0x01 characters are removed
-                // so that mostly the name text remains.
+                MemoryStream ms = new MemoryStream();
+                sr.BaseStream.CopyTo(ms);
+                byte[] descriptor = ms.ToArray();
+                // The name field of the first file descriptor starts at byte 76 and holds up to
+                // 260 characters; it is read as text up to the first null, and null and 0x01
+                // characters are removed so that only the name text remains.
+                FileGroupDescriptorContent = Encoding.Default.GetString(descriptor, 76, Math.Min(260, descriptor.Length - 76));
+                FileGroupDescriptorContent = FileGroupDescriptorContent.Split('\0')[0];
                 FileGroupDescriptorContent = FileGroupDescriptorContent.Replace("\0", "");
                 FileGroupDescriptorContent = FileGroupDescriptorContent.Replace("\x01", "");
             }
