@@ -117,7 +117,8 @@ namespace Melviria.EvriroXML
                         case "KenmerkenAVen":
                             // The characteristics are written inside this element, at the point
                             // where they appear in property order.
-                            KenmerkenAVen.ToXML(writer);
+                            if (!KenmerkenAVen.ToXML(writer))
+                                return false;
                             break;
                     }
                 }
