@@ -134,7 +134,7 @@ namespace Melviria.EvriroXML
             Rules.Add("PostAdres.Postbusnummer", new Element(verplicht: false, format: "X(5)"));
             Rules.Add("PostAdres.Postcode", new Element(verplicht: false, format: "X(6)"));
             Rules.Add("PostAdres.Woonplaatsnaam", new Element(verplicht: false, format: "X(24)"));
-            Rules.Add("PostAdres.ISOLandcode", new Element(verplicht: false, format: "X(2)", controle: Enums.Controle.LijstControle_LandenTabel));
+            Rules.Add("PostAdres.ISOLandencode", new Element(verplicht: false, format: "X(2)", controle: Enums.Controle.LijstControle_LandenTabel));
 
 
             Rules.Add("WoonAdres.Straatnaam", new Element(verplicht: true, format: "X(24)"));
@@ -142,7 +142,7 @@ namespace Melviria.EvriroXML
             Rules.Add("WoonAdres.Huisnummertoevoeging", new Element(verplicht: false, format: "X(5)"));
             Rules.Add("WoonAdres.Postcode", new Element(verplicht: true, format: "X(6)"));
             Rules.Add("WoonAdres.Woonplaatsnaam", new Element(verplicht: true, format: "X(24)"));
-            Rules.Add("WoonAdres.ISOLandcode", new Element(verplicht: true, format: "X(2)"));
+            Rules.Add("WoonAdres.ISOLandencode", new Element(verplicht: true, format: "X(2)"));
             #endregion
         }
 

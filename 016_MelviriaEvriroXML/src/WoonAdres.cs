@@ -96,7 +96,7 @@ namespace Melviria.EvriroXML
                             break;
                         // This label has to equal the property name exactly for the country code
                         // to be validated.
-                        case "ISOLandcode":
+                        case "ISOLandencode":
                             isValid = validate.IsValid(this.ISOLandencode, parentName + woonadresProperty.Name.ToString());
                             break;
                     }
