@@ -69,10 +69,9 @@ namespace Melviria.EvriroXML
                             result1 = this.Inzender.IsValid(validate, parentName);
                             break;
                         case "Werkgevers":
-                            // This case writes result2 directly instead of going through result1.
-                            // A false from the employers therefore stays false, because the line
-                            // below only keeps false once it is set.
-                            result2 = this.Werkgevers.IsValid(validate, parentName);
+                            // This case goes through result1 like the others, so the line below
+                            // folds the employers' outcome into the running total.
+                            result1 = this.Werkgevers.IsValid(validate, parentName);
                             break;
                     }
                     // This latches false: once result2 is false it stays false, whatever later
@@ -213,12 +212,12 @@ namespace Melviria.EvriroXML
                             // periods or premiums.
                             drDetail["AV_DatumInDienst"] = "n.v.t.";
                             drDetail["KAV_DatumIngang"] = "n.v.t.";
-                            drDetail["KAV_ContractUrenPerWeek"] = null;
+                            drDetail["KAV_ContractUrenPerWeek"] = DBNull.Value;
                             drDetail["LP_PeriodeAfwLTV"] = "n.v.t.";
-                            drDetail["LP_FBOLoonsom"] = null;
-                            drDetail["LP_AantalDagenWFSV"] = null;
-                            drDetail["LP_PensioengevendLoon"] = null;
-                            drDetail["LP_UitbetaaldeUren"] = null;
+                            drDetail["LP_FBOLoonsom"] = DBNull.Value;
+                            drDetail["LP_AantalDagenWFSV"] = DBNull.Value;
+                            drDetail["LP_PensioengevendLoon"] = DBNull.Value;
+                            drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                             drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
 
                             // newByBsn means the current row has already been added, so the next
@@ -241,12 +240,12 @@ namespace Melviria.EvriroXML
                                     drDetail["LoonNrExtern"] = p.LoonNrExtern;
                                     drDetail["P_BSN"] = p.BSN.ToString();
                                     drDetail["KAV_DatumIngang"] = "n.v.t.";
-                                    drDetail["KAV_ContractUrenPerWeek"] = null;
+                                    drDetail["KAV_ContractUrenPerWeek"] = DBNull.Value;
                                     drDetail["LP_PeriodeAfwLTV"] = "n.v.t.";
-                                    drDetail["LP_FBOLoonsom"] = null;
-                                    drDetail["LP_AantalDagenWFSV"] = null;
-                                    drDetail["LP_PensioengevendLoon"] = null;
-                                    drDetail["LP_UitbetaaldeUren"] = null;
+                                    drDetail["LP_FBOLoonsom"] = DBNull.Value;
+                                    drDetail["LP_AantalDagenWFSV"] = DBNull.Value;
+                                    drDetail["LP_PensioengevendLoon"] = DBNull.Value;
+                                    drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                                     drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
                                     newByBsn = false;
                                 }
@@ -265,10 +264,10 @@ namespace Melviria.EvriroXML
                                         drDetail["P_BSN"] = p.BSN.ToString();
                                         drDetail["AV_DatumInDienst"] = av.DatumInDienst.ToString();
                                         drDetail["LP_PeriodeAfwLTV"] = "n.v.t.";
-                                        drDetail["LP_FBOLoonsom"] = null;
-                                        drDetail["LP_AantalDagenWFSV"] = null;
-                                        drDetail["LP_PensioengevendLoon"] = null;
-                                        drDetail["LP_UitbetaaldeUren"] = null;
+                                        drDetail["LP_FBOLoonsom"] = DBNull.Value;
+                                        drDetail["LP_AantalDagenWFSV"] = DBNull.Value;
+                                        drDetail["LP_PensioengevendLoon"] = DBNull.Value;
+                                        drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                                         drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
                                         newByBsn = false;
                                     }
@@ -463,7 +462,7 @@ namespace Melviria.EvriroXML
             settings.Encoding = System.Text.Encoding.UTF8;
             using (XmlWriter writer = XmlWriter.Create(Path + FileName, settings))
             {
-                this.ToXML(writer, targetNameSpace);
+                if (!this.ToXML(writer, targetNameSpace)) return false;
             }
             return true;
         }
