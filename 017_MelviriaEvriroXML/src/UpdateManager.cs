@@ -236,9 +236,10 @@ namespace Melviria.EvriroXML
                 }
 
 
-                // This runs even after a failed step, so the stored version can move up to the
-                // program version. The return value still reports the failure.
-                success = DatabaseVersionUpdate(Version_Assembly.Major, Version_Assembly.Minor, Version_Assembly.Build, Version_Assembly.Revision);
+                // This runs only when every step succeeded, so the stored version moves up to the
+                // program version only then. The return value reports any failure.
+                if (updateExecute)
+                    success = DatabaseVersionUpdate(Version_Assembly.Major, Version_Assembly.Minor, Version_Assembly.Build, Version_Assembly.Revision);
                 updateExecute = updateExecute ? success : false;
 
                 return updateExecute;
