@@ -173,7 +173,7 @@ namespace Melviria.EvriroXML
         {
             foreach (DataGridViewRow row in EvriroSchoonmaak.Grid_Person.Rows)
             {
-                if (Selection.Contains(row.Cells["LoonNr"].Value.ToString()))
+                if (row.Cells["LoonNr"].Value != null && Selection.Contains(row.Cells["LoonNr"].Value.ToString()))
                 {
                     row.Cells["Verwerken"].Value = true;
                 }
