@@ -313,8 +313,8 @@ namespace Melviria.EvriroXML.SMPWIN
                         #region Dubbele BSN invoegen kan niet
 
                         // Personen is keyed by BSN, so Add throws on a second row with the same
-                        // BSN. The catch treats any exception raised inside this block as a
-                        // duplicate.
+                        // BSN. An exception after the Add is logged and makes the declaration
+                        // invalid.
                         try
                         {
                             p_ToSend = w.Personen.Add(row["BSN"].ToString());
@@ -335,8 +335,15 @@ namespace Melviria.EvriroXML.SMPWIN
                             // Retired is derived from its begin date.
                             goodArbeidsVerhouding = ArbeidsVerhouding(p_ToSend, w.Loontijdvak);
                         }
-                        catch
+                        catch (Exception e)
                         {
+                            if (p_ToSend != null)
+                            {
+                                Log.Exceptions.Add(e.Message + ", " + e.Source + ", SMPWIN.Fill:Persoon(BSN:" + row["BSN"].ToString() + ")\t");
+                                if (Log.StackTrace) Log.Exceptions.Add(e.StackTrace + "\t");
+                                result = false;
+                                continue;
+                            }
                             // The first person stays in the collection and is reported as
                             // processed. The duplicate is only reported, and the overall result
                             // stays true.
@@ -663,7 +670,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         {
                             if (loonNr == "8030096") Console.WriteLine("");
                             // geboorteDatum must be a ddMMyyyy string. If it is empty, Substring
-                            // throws and the catch treats the row as a duplicate period.
+                            // throws, and the exception is logged and false is returned.
                             Enums.PayperiodType PP = Methods.CheckPeriodWithinPension(new DateTime(Convert.ToInt32(geboorteDatum.Substring(4, 4)), Convert.ToInt32(geboorteDatum.Substring(2, 2)), Convert.ToInt32(geboorteDatum.Substring(0, 2))), d_Begin, d_Eind, Year);
 
                             if (PP == Enums.PayperiodType.PartlyWithpension)
@@ -692,6 +699,8 @@ namespace Melviria.EvriroXML.SMPWIN
 
                     catch
                     {
+                        if (currentLP != null)
+                            throw;
 
                         currentLP = k.Loonperiodes[d_Begin.ToString("ddMMyyyy") + "|" + d_Eind.ToString("ddMMyyyy")];
 
