@@ -58,9 +58,7 @@ namespace Melviria.EvriroXML
         {
             foreach (ArbeidsVerhouding a in this.Values)
             {
-                // Failures from each period's ToXML are ignored, so this method always returns
-                // true.
-                a.ToXML(writer);
+                if (!a.ToXML(writer)) return false;
             }
             return true;
         }

@@ -80,7 +80,7 @@ namespace Melviria.EvriroXML
                             writer.WriteElementString(inzenderProperty.Name.ToString(), this.Naam);
                             break;
                         case "Postadres":
-                            this.Postadres.ToXML(writer);
+                            if (!this.Postadres.ToXML(writer)) return false;
                             break;
                         case "Email":
                             writer.WriteElementString(inzenderProperty.Name.ToString(), this.Email);

@@ -138,7 +138,7 @@ namespace Melviria.EvriroXML
                             writer.WriteElementString(kenmerkenavProperty.Name.ToString(), DatumIngang);
                             break;
                         case "Loonperiodes":
-                            Loonperiodes.ToXML(writer);
+                            if (!Loonperiodes.ToXML(writer)) return false;
                             break;
                     }
                 }

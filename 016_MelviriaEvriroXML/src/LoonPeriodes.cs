@@ -22,7 +22,7 @@ namespace Melviria.EvriroXML
         {
             foreach (LoonPeriode lp in this.Values)
             {
-                lp.ToXML(writer);
+                if (!lp.ToXML(writer)) return false;
             }
             return true;
         }

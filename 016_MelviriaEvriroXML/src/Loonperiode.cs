@@ -146,7 +146,7 @@ namespace Melviria.EvriroXML
                     switch (loonperiodeProperty.Name.ToString())
                     {
                         case "AfwijkendLoontijdvak":
-                            this.AfwijkendLoontijdvak.ToXML(writer);
+                            if (!this.AfwijkendLoontijdvak.ToXML(writer)) return false;
                             break;
                         case "FBOLoonsom":
                             writer.WriteElementString(loonperiodeProperty.Name.ToString(), this.FBOLoonsom.ToString());
@@ -166,10 +166,10 @@ namespace Melviria.EvriroXML
                             writer.WriteElementString(loonperiodeProperty.Name.ToString(), this.SoortRegel);
                             break;
                         case "WerknemerControletotalen":
-                            this.WerknemerControletotalen.ToXML(writer);
+                            if (!this.WerknemerControletotalen.ToXML(writer)) return false;
                             break;
                         case "Premies":
-                            this.Premies.ToXML(writer);
+                            if (!this.Premies.ToXML(writer)) return false;
                             break;
                     }
                 }

@@ -153,7 +153,7 @@ namespace Melviria.EvriroXML
         public bool ToXML(System.Xml.XmlWriter writer)
         {
             foreach (Persoon persoon in this.Values)
-                persoon.ToXML(writer);
+                if (!persoon.ToXML(writer)) return false;
             return true;
         }
 
@@ -258,7 +258,7 @@ namespace Melviria.EvriroXML
         public bool ToXML(System.Xml.XmlWriter writer)
         {
             foreach (KenmerkenAV kav in this.Values)
-                kav.ToXML(writer);
+                if (!kav.ToXML(writer)) return false;
             return true;
         }
     }
@@ -286,7 +286,7 @@ namespace Melviria.EvriroXML
                             writer.WriteElementString(prop.Name.ToString(), Naam);
                             break;
                         case "Postadres":
-                            this.Postadres.ToXML(writer);
+                            if (!this.Postadres.ToXML(writer)) return false;
                             break;
                         case "Aansluitingsnummer":
                             writer.WriteElementString(prop.Name.ToString(), Aansluitingsnummer);
@@ -304,16 +304,16 @@ namespace Melviria.EvriroXML
                                 writer.WriteElementString(prop.Name.ToString(), Rekeningnummer);
                             break;
                         case "Loontijdvak":
-                            this.Loontijdvak.ToXML(writer);
+                            if (!this.Loontijdvak.ToXML(writer)) return false;
                             break;
                         case "Werkgeverreferentie":
                             writer.WriteElementString(prop.Name.ToString(), Werkgeverreferentie);
                             break;
                         case "WerkgeverControletotalen":
-                            this.WerkgeverControletotalen.ToXML(writer);
+                            if (!this.WerkgeverControletotalen.ToXML(writer)) return false;
                             break;
                         case "Personen":
-                            this.Personen.ToXML(writer);
+                            if (!this.Personen.ToXML(writer)) return false;
                             break;
                     }
                 writer.WriteEndElement();

@@ -57,10 +57,10 @@ namespace Melviria.EvriroXML
                         case "WoonAdres":
                             // The address and the employment relations write their own wrapping
                             // elements. If either is null, the catch returns false.
-                            this.WoonAdres.ToXML(writer);
+                            if (!this.WoonAdres.ToXML(writer)) return false;
                             break;
                         case "ArbeidsVerhoudingen":
-                            this.ArbeidsVerhoudingen.ToXML(writer);
+                            if (!this.ArbeidsVerhoudingen.ToXML(writer)) return false;
                             break;
                     }
                 }

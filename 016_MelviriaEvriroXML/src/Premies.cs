@@ -76,7 +76,7 @@ namespace Melviria.EvriroXML
         {
             foreach (Premie p in this.Values)
             {
-                p.ToXML(writer);
+                if (!p.ToXML(writer)) return false;
             }
             return true;
         }

@@ -74,7 +74,7 @@ namespace Melviria.EvriroXML
         {
             foreach (Werkgever w in this.Values)
             {
-                w.ToXML(writer);
+                if (!w.ToXML(writer)) return false;
             }
             return true;
         }

@@ -578,13 +578,13 @@ namespace Melviria.EvriroXML
                             writer.WriteElementString(property.Name.ToString(), this.Zendingsreferentie);
                             break;
                         case "Applicatie":
-                            this.Applicatie.ToXML(writer);
+                            if (!this.Applicatie.ToXML(writer)) return false;
                             break;
                         case "Inzender":
-                            this.Inzender.ToXML(writer);
+                            if (!this.Inzender.ToXML(writer)) return false;
                             break;
                         case "Werkgevers":
-                            this.Werkgevers.ToXML(writer);
+                            if (!this.Werkgevers.ToXML(writer)) return false;
                             break;
                     }
                 }
