@@ -1,4 +1,4 @@
-// Example: another program's use of 005 PDFLibrary. It splits a PDF whose pages carry
+// Example: another program's use of PDFLibrary. It splits a PDF whose pages carry
 // DOCID#...#DOCID tags into one PDF per document, then puts page 1 of a background PDF under every
 // page of each part.
 using System;

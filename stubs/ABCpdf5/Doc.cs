@@ -1,5 +1,5 @@
 // Stand-in for ABCpdf 5 (WebSupergoo.ABCpdf5), which no registry serves: its Doc and XSettings with
-// only the members that 005 PDFLibrary calls. The work is handed on to served packages: PDFsharp
+// only the members that PDFLibrary calls. The work is handed on to served packages: PDFsharp
 // reads, builds, draws on and saves the PDF, PdfPig reads the text of a page, and XRendering hands
 // a page to Docnet.Core. As in ABCpdf, pages count from 1, rectangles are in points from the
 // bottom-left corner, and layer 1 is the top: drawing on a layer above LayerCount goes under what

@@ -1,5 +1,5 @@
 // Stand-in for ABCpdf 5's XRect (WebSupergoo.ABCpdf5): a rectangle in points from the bottom-left
-// corner, as 005 PDFLibrary uses it. Left and Bottom move it, keeping its size; Right and Top move
+// corner, as PDFLibrary uses it. Left and Bottom move it, keeping its size; Right and Top move
 // that edge only. String is "left bottom right top", or a page size name ("A4").
 using System.Globalization;
 

@@ -1,4 +1,4 @@
-// Stand-in for ABCpdf 5's Doc.Rendering and Doc.Encryption (WebSupergoo.ABCpdf5), as 005
+// Stand-in for ABCpdf 5's Doc.Rendering and Doc.Encryption (WebSupergoo.ABCpdf5), as
 // PDFLibrary prints with them. GetBitmap hands the current page to Docnet.Core (pdfium) and always
 // renders 8-bit RGB on white; ColorSpace and BitsPerChannel are only kept. CanPrintHi is the
 // document's own permission, as PDFsharp reads it.

@@ -1,4 +1,4 @@
-// The jobs of 005 PDFLibrary through its own calls, on PDFs made in code (Pdfs.cs).
+// The jobs of PDFLibrary through its own calls, on PDFs made in code (Pdfs.cs).
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
