@@ -1,7 +1,7 @@
-// Stand-in for the COM library ADOX (Microsoft ADO Ext. for DDL and Security), which 002
+// Stand-in for the COM library ADOX (Microsoft ADO Ext. for DDL and Security), which
 // DBFunctions_Access uses to create Access files and rename tables, views and columns.
 // ADOX and the Access engine exist only on Windows; no registry serves them. This stand-in holds
-// just the members 002 calls, and every call that would reach the Access engine throws
+// just the members DBFunctions_Access calls, and every call that would reach the Access engine throws
 // PlatformNotSupportedException, which DBFunctions_Access catches and records in Exceptions.
 using System;
 

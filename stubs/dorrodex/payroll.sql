@@ -1,5 +1,5 @@
 -- Stand-in for the DORRODEX payroll database (Firebird 3): schema + sample data, built from the
--- program's own queries (001 DorroDex/Data.cs and Declaration.cs, and what 001 Fill.cs and
+-- program's own queries (DorroDex/Data.cs and Declaration.cs, and what DorroDex/Fill.cs and
 -- Association.cs then do with the columns). DORRODEX itself is a host and is not rebuilt.
 --
 -- Run it after a CREATE DATABASE with isql-fb, or split it on the semicolons that end a line and
@@ -148,7 +148,7 @@ CREATE TABLE TBL_DESCRIPTIONS (
 -- One row per employee, period and employment (Arbeidsverhouding, KenmerkenAV, SoortRegel).
 -- KenmerkenAV takes WED_CORD_CODE_PROF from the row of the selected period (inner join), so an
 -- employee without a row in the selected period gets no KenmerkenAV rows for that declaration.
--- Codes as 007 CodeDictionary holds them: CAO 18/19, Beroep 601..681, AardArbeidsverhouding
+-- Codes as CodeDictionary holds them: CAO 18/19, Beroep 601..681, AardArbeidsverhouding
 -- (1 = Arbeidsovereenkomst), InvloedVerzekeringsplicht A..E or NULL (optional, upper-cased by
 -- Fill). WED_STANDAARD_UREN is hours per week (Methods.ToUUMM: 36 gives 3600). WED_CORD_RULE
 -- is optional (Data.cs checks that the column exists): NULL, or OBV, OVW, 1..4 (Association.

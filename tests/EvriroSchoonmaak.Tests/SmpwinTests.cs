@@ -11,8 +11,8 @@ using Xunit;
 namespace EvriroSchoonmaak.Tests
 {
     /// <summary>
-    /// SMPWIN (010) reads an Access database through OleDb, which mono cannot load. Its declaration
-    /// path runs here from a DataSet shaped as 010 Data.cs names its tables and columns, with the
+    /// SMPWIN reads an Access database through OleDb, which mono cannot load. Its declaration
+    /// path runs here from a DataSet shaped as SMPWIN/Data.cs names its tables and columns, with the
     /// types the Jet provider returns (numbers, dates, doubles for the sums).
     /// </summary>
     [Collection("Wizard")]
