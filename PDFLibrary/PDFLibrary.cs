@@ -53,18 +53,18 @@ namespace PDFLibrary
             bool bReturn = false;
             string sText = string.Empty;
             WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-            WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-            printDoc.Read(sInputPDFFile);
-            if (printDoc.PageCount > 0)
+            WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+            sourceDoc.Read(sInputPDFFile);
+            if (sourceDoc.PageCount > 0)
             {
                 //eerste pagina nodig om te splitsen
-                printDoc.PageNumber = 1;
-                sText = printDoc.GetText("Text");
+                sourceDoc.PageNumber = 1;
+                sText = sourceDoc.GetText("Text");
                 // Both markers are needed because the split code takes the text between them; with
                 // only one, Substring would get a bad length.
                 bReturn = ((sText.IndexOf("DOCID#") != -1) && (sText.IndexOf("#DOCID") != -1));
             }
-            printDoc.Clear();
+            sourceDoc.Clear();
             return bReturn;
         }
 
@@ -111,20 +111,20 @@ namespace PDFLibrary
             try
             {
                 WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-                WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-                printDoc.Read(sInputPDF);
-                for (int i = 1; i <= printDoc.PageCount; i++)
+                WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+                sourceDoc.Read(sInputPDF);
+                for (int i = 1; i <= sourceDoc.PageCount; i++)
                 {
-                    printDoc.PageNumber = i;
-                    System.IO.File.AppendAllText(sOutfolder + new System.IO.FileInfo(sInputPDF).Name + ".txt", printDoc.GetText("Text"));
+                    sourceDoc.PageNumber = i;
+                    System.IO.File.AppendAllText(sOutfolder + new System.IO.FileInfo(sInputPDF).Name + ".txt", sourceDoc.GetText("Text"));
                     // One SVG text dump per page, named by page number, beside the combined .txt
                     // file.
-                    System.IO.File.AppendAllText(sOutfolder + new System.IO.FileInfo(sInputPDF).Name + "pagina" + Convert.ToString(i) + ".XML", printDoc.GetText("SVG"));
+                    System.IO.File.AppendAllText(sOutfolder + new System.IO.FileInfo(sInputPDF).Name + "pagina" + Convert.ToString(i) + ".XML", sourceDoc.GetText("SVG"));
                 }
             }
             catch (Exception ex)
             {
-                sReturn += ex.Message.ToString();
+                sReturn += ex.Message;
             }
             return sReturn;
         }
@@ -136,7 +136,7 @@ namespace PDFLibrary
         public static string SplitPDF(string sInputPDFFile, string sOutputPDFFolder)
         {
             string sDocID;
-            string sDocIDold;
+            string sPageDocID;
             string sPageText;
             int istartpos;
             int iendpostag;
@@ -146,30 +146,30 @@ namespace PDFLibrary
             {
                 sDocID = string.Empty;
                 WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-                WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-                printDoc.Read(sInputPDFFile);
+                WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+                sourceDoc.Read(sInputPDFFile);
                 WebSupergoo.ABCpdf5.Doc WriteDoc = new WebSupergoo.ABCpdf5.Doc();
 
                 // Only the current page after Read is checked for the marker before splitting.
-                if (printDoc.GetText("Text").IndexOf("DOCID#") == -1)
+                if (sourceDoc.GetText("Text").IndexOf("DOCID#") == -1)
                 {
                     sReturn = "PDF kan niet gesplitst worden omdat de bijbehorende layout hier waarschijnlijk niet op ingericht is.";
                 }
                 else
                 {
-                    for (int i = 1; i <= printDoc.PageCount; i++)
+                    for (int i = 1; i <= sourceDoc.PageCount; i++)
                     {
-                        printDoc.PageNumber = i;
-                        sPageText = printDoc.GetText("Text");
+                        sourceDoc.PageNumber = i;
+                        sPageText = sourceDoc.GetText("Text");
                         // Six is the length of "DOCID#", so the ID starts right after the opening
                         // marker; every page must carry both markers, or Substring throws and the
                         // catch returns the message.
                         istartpos = sPageText.IndexOf("DOCID#") + 6;
                         iendpostag = sPageText.IndexOf("#DOCID");
-                        sDocIDold = sPageText.Substring(istartpos, iendpostag - istartpos);
+                        sPageDocID = sPageText.Substring(istartpos, iendpostag - istartpos);
                         // A change of ID closes the running document; the first page always
                         // differs from the empty start ID, and an empty WriteDoc is never saved.
-                        if (!sDocIDold.Equals(sDocID))
+                        if (!sPageDocID.Equals(sDocID))
                         {
                             if (WriteDoc.PageCount > 0)
                             {
@@ -180,8 +180,8 @@ namespace PDFLibrary
                         WriteDoc.Page = WriteDoc.AddPage();
                         // Each source page is drawn onto a fresh page using the source media box,
                         // so page size follows the input.
-                        WriteDoc.AddImageDoc(printDoc, i, printDoc.MediaBox);
-                        sDocID = sDocIDold;
+                        WriteDoc.AddImageDoc(sourceDoc, i, sourceDoc.MediaBox);
+                        sDocID = sPageDocID;
                     }
                     // The last document has no following ID change, so it is written after the
                     // loop.
@@ -193,7 +193,7 @@ namespace PDFLibrary
             }
             catch (Exception ex)
             {
-                sReturn += ex.Message.ToString();
+                sReturn += ex.Message;
             }
             return sReturn;
         }
@@ -205,7 +205,7 @@ namespace PDFLibrary
         public static SplitItemsCol SplitPDFArray(string sInputPDFFile, string sOutputPDFFolder, out string sError)
         {
             string sDocID;
-            string sDocIDold;
+            string sPageDocID;
             string sPageText;
             int istartpos;
             int iendpostag;
@@ -217,11 +217,11 @@ namespace PDFLibrary
             {
                 sDocID = string.Empty;
                 WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-                WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-                printDoc.Read(sInputPDFFile);
+                WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+                sourceDoc.Read(sInputPDFFile);
                 WebSupergoo.ABCpdf5.Doc WriteDoc = new WebSupergoo.ABCpdf5.Doc();
 
-                if (printDoc.GetText("Text").IndexOf("DOCID#") == -1)
+                if (sourceDoc.GetText("Text").IndexOf("DOCID#") == -1)
                 {
                     sError = "PDF kan niet gesplitst worden omdat de bijbehorende layout hier waarschijnlijk niet op ingericht is.";
                 }
@@ -230,15 +230,15 @@ namespace PDFLibrary
                     if (!System.IO.Directory.Exists(sOutputPDFFolder))
                         System.IO.Directory.CreateDirectory(sOutputPDFFolder);
 
-                    for (int i = 1; i <= printDoc.PageCount; i++)
+                    for (int i = 1; i <= sourceDoc.PageCount; i++)
                     {
-                        printDoc.PageNumber = i;
-                        sPageText = printDoc.GetText("Text");
+                        sourceDoc.PageNumber = i;
+                        sPageText = sourceDoc.GetText("Text");
                         // Six is the length of "DOCID#", as in the other split methods.
                         istartpos = sPageText.IndexOf("DOCID#") + 6;
                         iendpostag = sPageText.IndexOf("#DOCID");
-                        sDocIDold = sPageText.Substring(istartpos, iendpostag - istartpos);
-                        if (!sDocIDold.Equals(sDocID))
+                        sPageDocID = sPageText.Substring(istartpos, iendpostag - istartpos);
+                        if (!sPageDocID.Equals(sDocID))
                         {
                             if (WriteDoc.PageCount > 0)
                             {
@@ -254,8 +254,8 @@ namespace PDFLibrary
                             WriteDoc = new WebSupergoo.ABCpdf5.Doc();
                         }
                         WriteDoc.Page = WriteDoc.AddPage();
-                        WriteDoc.AddImageDoc(printDoc, i, printDoc.MediaBox);
-                        sDocID = sDocIDold;
+                        WriteDoc.AddImageDoc(sourceDoc, i, sourceDoc.MediaBox);
+                        sDocID = sPageDocID;
                     }
                     if (WriteDoc.PageCount > 0)
                     {
@@ -264,11 +264,11 @@ namespace PDFLibrary
                         oDocs.AddItem(sDocID, SplitFilePath(sOutputPDFFolder, sDocID));
                     }
                 }
-                printDoc.Clear();
+                sourceDoc.Clear();
             }
             catch (Exception ex)
             {
-                sError = ex.Message.ToString();
+                sError = ex.Message;
             }
             return oDocs;
         }
@@ -280,7 +280,7 @@ namespace PDFLibrary
         public static PDFObjectCol SplitPDF(string sInputPDFFile, out string sError)
         {
             string sDocID;
-            string sDocIDold;
+            string sPageDocID;
             string sPageText;
             int istartpos;
             int iendpostag;
@@ -291,25 +291,25 @@ namespace PDFLibrary
             {
                 sDocID = string.Empty;
                 WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-                WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-                printDoc.Read(sInputPDFFile);
+                WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+                sourceDoc.Read(sInputPDFFile);
                 WebSupergoo.ABCpdf5.Doc WriteDoc = new WebSupergoo.ABCpdf5.Doc();
 
-                if (printDoc.GetText("Text").IndexOf("DOCID#") == -1)
+                if (sourceDoc.GetText("Text").IndexOf("DOCID#") == -1)
                 {
                     sError = "PDF kan niet gesplitst worden omdat de bijbehorende layout hier waarschijnlijk niet op ingericht is.";
                 }
                 else
                 {
-                    for (int i = 1; i <= printDoc.PageCount; i++)
+                    for (int i = 1; i <= sourceDoc.PageCount; i++)
                     {
-                        printDoc.PageNumber = i;
-                        sPageText = printDoc.GetText("Text");
+                        sourceDoc.PageNumber = i;
+                        sPageText = sourceDoc.GetText("Text");
                         istartpos = sPageText.IndexOf("DOCID#") + 6;
                         iendpostag = sPageText.IndexOf("#DOCID");
-                        sDocIDold = sPageText.Substring(istartpos, iendpostag - istartpos);
+                        sPageDocID = sPageText.Substring(istartpos, iendpostag - istartpos);
 
-                        if (!sDocIDold.Equals(sDocID))
+                        if (!sPageDocID.Equals(sDocID))
                         {
                             if (WriteDoc.PageCount > 0)
                             {
@@ -319,8 +319,8 @@ namespace PDFLibrary
                             WriteDoc = new WebSupergoo.ABCpdf5.Doc();
                         }
                         WriteDoc.Page = WriteDoc.AddPage();
-                        WriteDoc.AddImageDoc(printDoc, i, printDoc.MediaBox);
-                        sDocID = sDocIDold;
+                        WriteDoc.AddImageDoc(sourceDoc, i, sourceDoc.MediaBox);
+                        sDocID = sPageDocID;
                     }
                     if (WriteDoc.PageCount > 0)
                     {
@@ -328,11 +328,11 @@ namespace PDFLibrary
                         oDocs.AddItem(new PDFObject(sDocID, WriteDoc));
                     }
                 }
-                printDoc.Clear();
+                sourceDoc.Clear();
             }
             catch (Exception ex)
             {
-                sError = ex.Message.ToString();
+                sError = ex.Message;
             }
             return oDocs;
         }
@@ -344,7 +344,7 @@ namespace PDFLibrary
         public static PDFObject GetFirstPDFObject(string sInputPDFFile, out string sError )
         {
             string sDocID;
-            string sDocIDold;
+            string sPageDocID;
             string sPageText;
             int istartpos;
             int iendpostag;
@@ -358,31 +358,31 @@ namespace PDFLibrary
             {
                 sDocID = string.Empty;
                 WebSupergoo.ABCpdf5.XSettings.License = "YOUR-ABCPDF-LICENSE-KEY";
-                WebSupergoo.ABCpdf5.Doc printDoc = new WebSupergoo.ABCpdf5.Doc();
-                printDoc.Read(sInputPDFFile);
+                WebSupergoo.ABCpdf5.Doc sourceDoc = new WebSupergoo.ABCpdf5.Doc();
+                sourceDoc.Read(sInputPDFFile);
                 WebSupergoo.ABCpdf5.Doc WriteDoc = new WebSupergoo.ABCpdf5.Doc();
 
-                if (printDoc.GetText("Text").IndexOf("DOCID#") == -1)
+                if (sourceDoc.GetText("Text").IndexOf("DOCID#") == -1)
                 {
                     sError = "PDF kan niet gesplitst worden omdat de bijbehorende layout hier waarschijnlijk niet op ingericht is.";
                 }
                 else
                 {
-                    while ( (i <= printDoc.PageCount) && !bFound)
+                    while ( (i <= sourceDoc.PageCount) && !bFound)
                     {
-                        printDoc.PageNumber = i;
-                        sPageText = printDoc.GetText("Text");
+                        sourceDoc.PageNumber = i;
+                        sPageText = sourceDoc.GetText("Text");
                         istartpos = sPageText.IndexOf("DOCID#") + 6;
                         iendpostag = sPageText.IndexOf("#DOCID");
-                        sDocIDold = sPageText.Substring(istartpos, iendpostag - istartpos);
+                        sPageDocID = sPageText.Substring(istartpos, iendpostag - istartpos);
                         // An empty sDocID means no page has been taken yet, so the first page can
                         // never end the search.
-                        bFound = ((sDocIDold != sDocID) && sDocID != string.Empty);
+                        bFound = ((sPageDocID != sDocID) && sDocID != string.Empty);
                         if (!bFound)
                         {
                             WriteDoc.Page = WriteDoc.AddPage();
-                            WriteDoc.AddImageDoc(printDoc, i, printDoc.MediaBox);
-                            sDocID = sDocIDold;
+                            WriteDoc.AddImageDoc(sourceDoc, i, sourceDoc.MediaBox);
+                            sDocID = sPageDocID;
                         }
                         i++;
                     }
@@ -391,11 +391,11 @@ namespace PDFLibrary
                         oReturnObj = new PDFObject(sDocID, WriteDoc);
                     }
                 }
-                printDoc.Clear();
+                sourceDoc.Clear();
             }
             catch (Exception ex)
             {
-                sError = ex.Message.ToString();
+                sError = ex.Message;
             }
             return oReturnObj;
         }
@@ -431,7 +431,7 @@ namespace PDFLibrary
             }
             catch (Exception ex)
             {
-                sReturn += ex.Message.ToString();
+                sReturn += ex.Message;
             }
             return sReturn;
         }
@@ -459,7 +459,7 @@ namespace PDFLibrary
             }
             catch (Exception ex)
             {
-                sReturn += ex.Message.ToString();
+                sReturn += ex.Message;
             }
             return sReturn;
         }
@@ -610,8 +610,8 @@ namespace PDFLibrary
             // Calculate the horizontal and vertical size of the PDF page 
             // in hundredths of an inch. These are used to determine whether we should print in 
             // landscape or in portrait mode. 
-            double pdfWidthInInches = dCurrentDoc.CropBox.Width / 72.0 * 100.0;
-            double pdfHeightInInches = dCurrentDoc.CropBox.Height / 72.0 * 100.0;
+            double pdfWidthHundredths = dCurrentDoc.CropBox.Width / 72.0 * 100.0;
+            double pdfHeightHundredths = dCurrentDoc.CropBox.Height / 72.0 * 100.0;
 
             // Get the page size of the paper 
             double paperWidth = e.PageBounds.Width;
@@ -639,9 +639,9 @@ namespace PDFLibrary
             int ptrRotation = 0;
             // Rotate only when both the page and the paper are non-square and their orientations
             // disagree.
-            if ((pdfWidthInInches != pdfHeightInInches) &&
+            if ((pdfWidthHundredths != pdfHeightHundredths) &&
                 (widthAvailable != heightAvailable) &&
-                ((pdfWidthInInches > pdfHeightInInches) !=
+                ((pdfWidthHundredths > pdfHeightHundredths) !=
                 (widthAvailable > heightAvailable)))
             {
                 double save;
@@ -668,28 +668,28 @@ namespace PDFLibrary
             // Work out the actual size that we will print. If the 
             // PDF is too wide (or tall) then we need to shrink the area 
             // in which we print. 
-            if (pdfWidthInInches > widthAvailable || pdfHeightInInches > heightAvailable)
+            if (pdfWidthHundredths > widthAvailable || pdfHeightHundredths > heightAvailable)
             {
-                double horizRatio = widthAvailable / pdfWidthInInches;
-                double vertRatio = heightAvailable / pdfHeightInInches;
+                double horizRatio = widthAvailable / pdfWidthHundredths;
+                double vertRatio = heightAvailable / pdfHeightHundredths;
                 // The smaller ratio keeps the aspect ratio and makes both sides fit inside the
                 // printable area.
                 double useThisRatio = Math.Min(horizRatio, vertRatio);
-                pdfWidthInInches *= useThisRatio;
-                pdfHeightInInches *= useThisRatio;
+                pdfWidthHundredths *= useThisRatio;
+                pdfHeightHundredths *= useThisRatio;
             }
 
             // Work out where we are going to print. The page is centred 
             // on the paper; when really printing, the printer's hard 
             // margins are taken off the position. 
-            double printArea_LeftInInches = (paperWidth - pdfWidthInInches) / 2.0;
-            double printArea_TopInInches = (paperHeight - pdfHeightInInches) / 2.0;
+            double printArea_LeftHundredths = (paperWidth - pdfWidthHundredths) / 2.0;
+            double printArea_TopHundredths = (paperHeight - pdfHeightHundredths) / 2.0;
             // In preview the graphics origin is the paper corner, but on a printer it is the
             // hard-margin corner, so the margins are taken off only when really printing.
             if (!pdDoc.PrintController.IsPreview)
             {
-                printArea_LeftInInches -= hardMarginX;
-                printArea_TopInInches -= hardMarginY;
+                printArea_LeftHundredths -= hardMarginX;
+                printArea_TopHundredths -= hardMarginY;
             }
 
             // Save away the dpi of the renderer so it can be restored 
@@ -698,8 +698,8 @@ namespace PDFLibrary
 
             // To actually print, we first create a Rectangle in 
             // 1/100 of an inch, which will tell the library where we want to print. 
-            RectangleF printArea = new RectangleF((float)printArea_LeftInInches,
-                (float)printArea_TopInInches, (float)pdfWidthInInches, (float)pdfHeightInInches);
+            RectangleF printArea = new RectangleF((float)printArea_LeftHundredths,
+                (float)printArea_TopHundredths, (float)pdfWidthHundredths, (float)pdfHeightHundredths);
 
             // The dpi we use here simply determines the quality of the printout. 
             // Higher dpi will give higher quality at the expense of much larger print 
@@ -722,25 +722,25 @@ namespace PDFLibrary
                     case 90:
                         // After a 90 degree turn, the origin moves to the right edge of the print
                         // area so the rotated page lands inside it.
-                        graph.TranslateTransform((float)printArea.X + (float)printArea.Height,
-                            (float)printArea.Y);
+                        graph.TranslateTransform(printArea.X + printArea.Height,
+                            printArea.Y);
                         break;
 
                     case -90:
-                        graph.TranslateTransform((float)printArea.X, (float)printArea.Y + (float)printArea.Width);
+                        graph.TranslateTransform(printArea.X, printArea.Y + printArea.Width);
                         break;
 
                     case 180:
                     case -180:
-                        graph.TranslateTransform((float)printArea.X + (float)printArea.Width,
-                            (float)printArea.Y + (float)printArea.Height);
+                        graph.TranslateTransform(printArea.X + printArea.Width,
+                            printArea.Y + printArea.Height);
                         break;
                 }
 
                 graph.RotateTransform((float)ptrRotation);
                 // This moves printArea's corner to the origin before rotating, so drawing at
                 // printArea goes to the shifted spot.
-                graph.TranslateTransform(-(float)printArea.X, -(float)printArea.Y);
+                graph.TranslateTransform(-printArea.X, -printArea.Y);
             }
 
             graph.SetClip(printArea);

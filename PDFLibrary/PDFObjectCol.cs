@@ -37,8 +37,7 @@ namespace PDFLibrary
         /// </summary>
         public bool Print()
         {
-            bool bReturn = PDFLibrary.PrintPDFs(this);
-            return bReturn;
+            return PDFLibrary.PrintPDFs(this);
         }
 
         public IEnumerator<PDFObject> GetEnumerator()
