@@ -44,21 +44,21 @@ namespace Melviria
             // The first part begins with the program path and usually matches no property.
             foreach(string Prop in CommandlineProperties)
             {
-                string[] PropProps = Prop.Split(CommandlinePropertyPropSplitter, StringSplitOptions.None);
+                string[] nameAndValue = Prop.Split(CommandlinePropertyPropSplitter, StringSplitOptions.None);
                 foreach(PropertyInfo oProp in objPropertyInfo)
                 {
-                    if(oProp.Name.ToString().ToLower()== PropProps[0].ToLower() )
+                    if(oProp.Name.ToLower()== nameAndValue[0].ToLower() )
                     {
                         switch(oProp.PropertyType.ToString())
                         {
                             case "System.Boolean":
                                 // Exactly one ":=" gives a value; a bare name, or one with several
                                 // ":=", sets true.
-                                if (PropProps.GetUpperBound(0) == 1)
+                                if (nameAndValue.GetUpperBound(0) == 1)
                                 {
                                     // Convert.ToBoolean accepts only "True" or "False" in any case
                                     // and throws otherwise.
-                                    oProp.SetValue(CommandLinePropertyClass, Convert.ToBoolean(PropProps[1].ToString()), null);
+                                    oProp.SetValue(CommandLinePropertyClass, Convert.ToBoolean(nameAndValue[1]), null);
                                 }
                                 else
                                 {
@@ -68,10 +68,10 @@ namespace Melviria
                             case "System.Int32":
                                 // A name without ":=" throws here because the value part is
                                 // missing.
-                                oProp.SetValue(CommandLinePropertyClass, Convert.ToInt32(PropProps[1].ToString()), null);
+                                oProp.SetValue(CommandLinePropertyClass, Convert.ToInt32(nameAndValue[1]), null);
                                 break;
                             case "System.String":
-                                oProp.SetValue(CommandLinePropertyClass, PropProps[1].ToString(), null);
+                                oProp.SetValue(CommandLinePropertyClass, nameAndValue[1], null);
                                 break;
                         }
                     }

@@ -20,13 +20,13 @@ namespace Melviria
 
             // filterExtensions must not be null; Split runs before any dialog is created. An empty
             // string yields one empty entry, not zero.
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
                 // Each extension adds one "description|pattern" pair, so "txt, csv" gives "txt
                 // files (*.txt)|*.txt|csv files (*.csv)|*.csv|" before trimming. An empty entry,
                 // e.g. from "txt,,csv", still adds a pair whose pattern is "*.".
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -71,10 +71,10 @@ namespace Melviria
             //save dialog
             SaveFileDialog saveDialog1 = new SaveFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -111,10 +111,10 @@ namespace Melviria
             //save dialog
             SaveFileDialog saveDialog1 = new SaveFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -151,10 +151,10 @@ namespace Melviria
             //open dialog
             OpenFileDialog openDialog1 = new OpenFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -189,10 +189,10 @@ namespace Melviria
             //open dialog
             OpenFileDialog openDialog1 = new OpenFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -229,10 +229,10 @@ namespace Melviria
             //open dialog
             OpenFileDialog openDialog1 = new OpenFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))
@@ -269,10 +269,10 @@ namespace Melviria
             //open dialog
             OpenFileDialog openDialog1 = new OpenFileDialog();
 
-            string[] strArrBroken = filterExtensions.Split(',');
-            foreach (string str in strArrBroken)
+            string[] extensions = filterExtensions.Split(',');
+            foreach (string extension in extensions)
             {
-                filterString = filterString + str.Trim() + " files (*." + str.Trim() + ")|*." + str.Trim() + "|";
+                filterString = filterString + extension.Trim() + " files (*." + extension.Trim() + ")|*." + extension.Trim() + "|";
             }
 
             if (filterString.EndsWith("|"))

@@ -339,22 +339,22 @@ namespace Melviria
 
             try
             {
-                string s1 = Connection.ConnectionString;
+                string connectionString = Connection.ConnectionString;
                 // The path is the text after "Data Source=" up to the end of the string, minus the
                 // last character. For example, "...;Data Source=C:\db\a.mdb;" gives "C:\db\a.mdb".
                 // This relies on Data Source being the last key, followed by exactly one closing
                 // character.
-                string path = s1.Substring(s1.IndexOf("Data Source=") + ("Data Source=").Length, s1.Length - (s1.IndexOf("Data Source=") + ("Data Source=").Length) - 1);
+                string path = connectionString.Substring(connectionString.IndexOf("Data Source=") + ("Data Source=").Length, connectionString.Length - (connectionString.IndexOf("Data Source=") + ("Data Source=").Length) - 1);
 
-                FileInfo t = new FileInfo(path);
-                if (t.Exists == true)
+                FileInfo databaseFile = new FileInfo(path);
+                if (databaseFile.Exists == true)
                 {
                     // The file is deleted while the connection may still be open. A file that is
                     // still locked by a connection throws here and is reported through Exceptions.
-                    t.Delete();
+                    databaseFile.Delete();
                     Database_DeleteRET = true;
                 }
-                t = null;
+                databaseFile = null;
             }
             catch (Exception ex)
             {
@@ -378,16 +378,16 @@ namespace Melviria
             List<string> Database_ListRET = new List<string>();
             try
             {
-                string s1 = Connection.ConnectionString;
+                string connectionString = Connection.ConnectionString;
                 // This takes the text after "Data Source=" minus the last character, as in
                 // Database_Delete, and keeps the folder of that file. Like Database_Delete, it
                 // relies on Data Source being the last key in the connection string.
-                string path = Path.GetDirectoryName(s1.Substring(s1.IndexOf("Data Source=") + ("Data Source=").Length, s1.Length - (s1.IndexOf("Data Source=") + ("Data Source=").Length) - 1));
+                string path = Path.GetDirectoryName(connectionString.Substring(connectionString.IndexOf("Data Source=") + ("Data Source=").Length, connectionString.Length - (connectionString.IndexOf("Data Source=") + ("Data Source=").Length) - 1));
 
-                DirectoryInfo i = new DirectoryInfo(path);
+                DirectoryInfo folder = new DirectoryInfo(path);
                 // Only the *.mdb pattern is searched, and subfolders are not included.
-                FileInfo[] MyFile = i.GetFiles("*.mdb", SearchOption.TopDirectoryOnly);
-                foreach (FileInfo f in MyFile)
+                FileInfo[] databaseFiles = folder.GetFiles("*.mdb", SearchOption.TopDirectoryOnly);
+                foreach (FileInfo f in databaseFiles)
                 {
                     if (ReturnDatabaseNameOnly)
                         Database_ListRET.Add(f.Name);

@@ -111,7 +111,7 @@ namespace Melviria
             DataTable berichtDetail = ReportData.Tables["EvriroXML_BerichtDetail"];
 
             //calc number of pages
-            Pages = Convert.ToInt32((double)(berichtDetail.Rows.Count / RowsOnPage));
+            Pages = berichtDetail.Rows.Count / RowsOnPage;
             Pages += ((double)berichtDetail.Rows.Count / (double)RowsOnPage) > Pages ? 1 : 0;
 
             //start at left upper corner next to the page outline
@@ -165,12 +165,12 @@ namespace Melviria
 
             // Takes the text from "<Inzender>" up to "</Inzender>", so Naam and Aansluitingsnummer
             // are read from the sender block only.
-            string billing = bericht.Rows[0]["Bericht"].ToString().Substring(bericht.Rows[0]["Bericht"].ToString().IndexOf("<Inzender>"), bericht.Rows[0]["Bericht"].ToString().IndexOf("</Inzender>") - bericht.Rows[0]["Bericht"].ToString().IndexOf("<Inzender>"));
+            string inzender = bericht.Rows[0]["Bericht"].ToString().Substring(bericht.Rows[0]["Bericht"].ToString().IndexOf("<Inzender>"), bericht.Rows[0]["Bericht"].ToString().IndexOf("</Inzender>") - bericht.Rows[0]["Bericht"].ToString().IndexOf("<Inzender>"));
 
-            string naam = billing.Substring(billing.IndexOf("<Naam>") + "<Naam>".Length);
+            string naam = inzender.Substring(inzender.IndexOf("<Naam>") + "<Naam>".Length);
             naam = naam.Substring(0, naam.IndexOf("</Naam>"));
 
-            string aansluiting = billing.Substring(billing.IndexOf("<Aansluitingsnummer>") + "<Aansluitingsnummer>".Length);
+            string aansluiting = inzender.Substring(inzender.IndexOf("<Aansluitingsnummer>") + "<Aansluitingsnummer>".Length);
             aansluiting = aansluiting.Substring(0, aansluiting.IndexOf("</Aansluitingsnummer>"));
 
             int x_value = 150;

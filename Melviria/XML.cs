@@ -27,7 +27,7 @@ namespace Melviria
 		/// <returns>True if OK/False if not OK</returns>
 		public bool Validate(String xsd_TargetNameSpace, String xsd_Path, String xsd_Name, StringBuilder xmlData, ref List<String> Errors)
 		{
-			bool Is_TargetNameSpaceFilled = false;
+			bool targetNameSpaceInScope = false;
 			_Errors = new List<string>();
 			// Errors and _Errors are the same list, so messages added later by ValidationCallBack
 			// reach the caller too.
@@ -59,10 +59,10 @@ namespace Melviria
 					xsd_Path = xsd_Path + "\\";
 				}
 
-				XmlSchemaSet Sc1 = new XmlSchemaSet();
+				XmlSchemaSet schemas = new XmlSchemaSet();
 				try
 				{
-					Sc1.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
+					schemas.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
 				}
 				catch (XmlSchemaException ex2)
 				{
@@ -72,20 +72,20 @@ namespace Melviria
 					{
 						if (ex2.Message.IndexOf("targetNamespace") > -1)
 						{
-							String EM = ex2.Message;
+							String errorMessage = ex2.Message;
 							// The namespace is cut out of the loader's message, between the last
 							// "targetNamespace" and "of the schema" (or the Dutch "van het
 							// schema"). A message in another language cannot be parsed.
-							int Start = EM.LastIndexOf("targetNamespace");
+							int Start = errorMessage.LastIndexOf("targetNamespace");
 							int End = 0;
-							if (EM.LastIndexOf("of the schema") > -1)
+							if (errorMessage.LastIndexOf("of the schema") > -1)
 							{
-								End = EM.LastIndexOf("of the schema");
+								End = errorMessage.LastIndexOf("of the schema");
 							}
 							else
-								if (EM.LastIndexOf("van het schema") > -1)
+								if (errorMessage.LastIndexOf("van het schema") > -1)
 								{
-									End = EM.LastIndexOf("van het schema");
+									End = errorMessage.LastIndexOf("van het schema");
 								}
 								else
 								{
@@ -93,13 +93,13 @@ namespace Melviria
 								}
 							// E.g. "...targetNamespace 'urn:x' of the schema..." gives " 'urn:x'
 							// ", then it is trimmed and the quotes are removed, giving "urn:x".
-							xsd_TargetNameSpace = EM.Substring(Start + "targetNamespace".Length, End - (Start + "targetNamespace".Length));
+							xsd_TargetNameSpace = errorMessage.Substring(Start + "targetNamespace".Length, End - (Start + "targetNamespace".Length));
 							xsd_TargetNameSpace = xsd_TargetNameSpace.Trim();
 							xsd_TargetNameSpace = xsd_TargetNameSpace.Replace("'", "");
 							// A new set is used for the retry. If this Add fails too, its
 							// exception goes to the outer handlers.
-							Sc1 = new XmlSchemaSet();
-							Sc1.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
+							schemas = new XmlSchemaSet();
+							schemas.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
 						}
 						else
 						{
@@ -115,7 +115,7 @@ namespace Melviria
 				}
 				XmlReaderSettings Read_Settings = new XmlReaderSettings();
 				Read_Settings.ValidationType = ValidationType.Schema;
-				Read_Settings.Schemas = Sc1;
+				Read_Settings.Schemas = schemas;
 				Read_Settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
 
 				// This first pass builds an XPathDocument only to read the root element's
@@ -125,29 +125,28 @@ namespace Melviria
 				System.Xml.XPath.XPathNavigator nav = Doc.CreateNavigator();
 				nav.MoveToFollowing(System.Xml.XPath.XPathNodeType.Element);
 
-				IDictionary<String, String> Dic = nav.GetNamespacesInScope(XmlNamespaceScope.All);
-				foreach (KeyValuePair<string, string> kvp in Dic)
+				IDictionary<String, String> namespacesInScope = nav.GetNamespacesInScope(XmlNamespaceScope.All);
+				foreach (KeyValuePair<string, string> kvp in namespacesInScope)
 				{
 					// The flag is set if any namespace in scope at the root, with any prefix,
 					// equals the target namespace.
 					if (kvp.Value.CompareTo(xsd_TargetNameSpace) == 0)
 					{
-						Is_TargetNameSpaceFilled = true;
+						targetNameSpaceInScope = true;
 					}
 				}
 				// A root in another, non-empty namespace cannot be fixed, so the call fails with a
 				// mismatch message.
-				if (!Is_TargetNameSpaceFilled && nav.NamespaceURI != "")
+				if (!targetNameSpaceInScope && nav.NamespaceURI != "")
 				{
 					throw new Exception("Can not validate the XML-file the TargetNameSpace(" + nav.NamespaceURI + ") of the XML-file is not the same as the parste xsd_TargetNameSpace(" + xsd_TargetNameSpace + ")");
 				}
 				else
-					if (!Is_TargetNameSpaceFilled && nav.NamespaceURI == "")
+					if (!targetNameSpaceInScope && nav.NamespaceURI == "")
 					{
-						String rootElement = nav.Name.ToString();
+						String rootElement = nav.Name;
 						XMLreder.Close();
 						XMLreder = null;
-						StringBuilder tmpStringBuilder = xmlData;
 						// Only a root tag written exactly as "<name>", with no attributes, is
 						// rewritten. Every matching occurrence in the text is replaced, not just
 						// the first.
@@ -155,7 +154,7 @@ namespace Melviria
 						String Nieuw = "<" + rootElement + " xmlns=\"" + xsd_TargetNameSpace + "\">";
 						// StringBuilder.Replace changes the caller's builder in place, so the
 						// caller sees the added xmlns.
-						xmlData = tmpStringBuilder.Replace(Oud, Nieuw);
+						xmlData.Replace(Oud, Nieuw);
 						XMLreder = XmlReader.Create(new StringReader(xmlData.ToString()), Read_Settings);
 					}
 				// The second pass reads the whole document so that ValidationCallBack can collect
@@ -187,7 +186,7 @@ namespace Melviria
 		/// <returns>True if OK/False if not OK</returns>
 		public bool Validate(String xsd_TargetNameSpace, String xsd_Path, String xsd_Name, String xml_Path, String xml_Name, ref List<String> Errors)
 		{
-			bool Is_TargetNameSpaceFilled = false;
+			bool targetNameSpaceInScope = false;
 			_Errors = new List<string>();
 			Errors = _Errors;
 			IsValid = true;
@@ -220,10 +219,10 @@ namespace Melviria
 					xsd_Path = xsd_Path + "\\";
 				}
 
-				XmlSchemaSet Sc1 = new XmlSchemaSet();
+				XmlSchemaSet schemas = new XmlSchemaSet();
 				try
 				{
-					Sc1.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
+					schemas.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
 				}
 				catch (XmlSchemaException ex2)
 				{
@@ -231,27 +230,27 @@ namespace Melviria
 					{
 						if (ex2.Message.IndexOf("targetNamespace") > -1)
 						{
-							String EM = ex2.Message;
-							int Start = EM.LastIndexOf("targetNamespace");
+							String errorMessage = ex2.Message;
+							int Start = errorMessage.LastIndexOf("targetNamespace");
 							int End = 0;
-							if (EM.LastIndexOf("of the schema") > -1)
+							if (errorMessage.LastIndexOf("of the schema") > -1)
 							{
-								End = EM.LastIndexOf("of the schema");
+								End = errorMessage.LastIndexOf("of the schema");
 							}
 							else
-								if (EM.LastIndexOf("van het schema") > -1)
+								if (errorMessage.LastIndexOf("van het schema") > -1)
 								{
-									End = EM.LastIndexOf("van het schema");
+									End = errorMessage.LastIndexOf("van het schema");
 								}
 								else
 								{
 									throw new Exception("Can not retrieve TargetNamespace out of Error Message");
 								}
-							xsd_TargetNameSpace = EM.Substring(Start + "targetNamespace".Length, End - (Start + "targetNamespace".Length));
+							xsd_TargetNameSpace = errorMessage.Substring(Start + "targetNamespace".Length, End - (Start + "targetNamespace".Length));
 							xsd_TargetNameSpace = xsd_TargetNameSpace.Trim();
 							xsd_TargetNameSpace = xsd_TargetNameSpace.Replace("'", "");
-							Sc1 = new XmlSchemaSet();
-							Sc1.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
+							schemas = new XmlSchemaSet();
+							schemas.Add(xsd_TargetNameSpace, xsd_Path + xsd_Name);
 						}
 						else
 						{
@@ -267,7 +266,7 @@ namespace Melviria
 				}
 				XmlReaderSettings Read_Settings = new XmlReaderSettings();
 				Read_Settings.ValidationType = ValidationType.Schema;
-				Read_Settings.Schemas = Sc1;
+				Read_Settings.Schemas = schemas;
 				Read_Settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
 
 				XmlReader XMLreder = XmlReader.Create(xml_Path + xml_Name, Read_Settings);
@@ -275,22 +274,22 @@ namespace Melviria
 				System.Xml.XPath.XPathNavigator nav = Doc.CreateNavigator();
 				nav.MoveToFollowing(System.Xml.XPath.XPathNodeType.Element);
 
-				IDictionary<String, String> Dic = nav.GetNamespacesInScope(XmlNamespaceScope.All);
-				foreach (KeyValuePair<string, string> kvp in Dic)
+				IDictionary<String, String> namespacesInScope = nav.GetNamespacesInScope(XmlNamespaceScope.All);
+				foreach (KeyValuePair<string, string> kvp in namespacesInScope)
 				{
 					if (kvp.Value.CompareTo(xsd_TargetNameSpace) == 0)
 					{
-						Is_TargetNameSpaceFilled = true;
+						targetNameSpaceInScope = true;
 					}
 				}
-				if (!Is_TargetNameSpaceFilled && nav.NamespaceURI != "")
+				if (!targetNameSpaceInScope && nav.NamespaceURI != "")
 				{
 					throw new Exception("Can not validate the XML-file the TargetNameSpace(" + nav.NamespaceURI + ") of the XML-file is not the same as the parste xsd_TargetNameSpace(" + xsd_TargetNameSpace + ")");
 				}
 				else
-					if (!Is_TargetNameSpaceFilled && nav.NamespaceURI == "")
+					if (!targetNameSpaceInScope && nav.NamespaceURI == "")
 					{
-						String rootElement = nav.Name.ToString();
+						String rootElement = nav.Name;
 						XMLreder.Close();
 						XMLreder = null;
 						// The rewrite works on a copy of the file's text in memory. The file on
