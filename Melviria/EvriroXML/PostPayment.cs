@@ -179,13 +179,13 @@ namespace Melviria.EvriroXML
                         HandledPeriods.Add(lp.AfwijkendLoontijdvak.Periode + "|" + persoon_ToSend.LoonNr);
                     }
 
-                    foreach (Premie nextP in lp_Previous.Premies.Values)
+                    foreach (Premie p_Previous in lp_Previous.Premies.Values)
                     {
                         // Only the first premium with the same CodeFonds takes the amount; with no
                         // match ret stays false and the amount is reported in pass two.
-                        if (p.CodeFonds == nextP.CodeFonds)
+                        if (p.CodeFonds == p_Previous.CodeFonds)
                         {
-                            nextP.Deelfondsbedrag = (Convert.ToDouble(nextP.Deelfondsbedrag) + Convert.ToDouble(p.Deelfondsbedrag)).ToString();
+                            p_Previous.Deelfondsbedrag = (Convert.ToDouble(p_Previous.Deelfondsbedrag) + Convert.ToDouble(p.Deelfondsbedrag)).ToString();
                             // Source zeroed so the same money is not sent twice.
                             p.Deelfondsbedrag = "0";
                             p.Verschil = "0";

@@ -58,13 +58,13 @@ namespace Melviria.EvriroXML
 
         public string TotalePremiesWN()
         {
-            double dktemp = 0;
+            double totaal = 0;
             foreach (Premie p in Values)
             {
-                dktemp = dktemp + Convert.ToDouble((p.Deelfondsbedrag));
+                totaal = totaal + Convert.ToDouble((p.Deelfondsbedrag));
             }
 
-            return dktemp.ToString();
+            return totaal.ToString();
         }
 
         /// <summary>

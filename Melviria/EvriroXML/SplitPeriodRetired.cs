@@ -59,19 +59,19 @@ namespace Melviria.EvriroXML
 
                 foreach (string SplitPeriod in Log.ToBeSplitPeriods)
                 {
-                    string wKey = String.Empty;
+                    string periodKey = String.Empty;
                     bool contains = false;
                     string[] k = SplitPeriod.Split(';');
                     // Leaves out field 6 (CodeDeelfonds), so entries for the same pay period that
                     // differ only in fund count as one.
-                    wKey = k[0] + ";" + k[1] + ";" + k[2] + ";" + k[3] + ";" + k[4];
+                    periodKey = k[(int)KP.BerichtId] + ";" + k[(int)KP.Aansluitnummer] + ";" + k[(int)KP.BSN] + ";" + k[(int)KP.DatumInDienst] + ";" + k[(int)KP.DatumIngang];
 
                     ArbeidsVerhouding Av = zendingen_ToSend[Convert.ToInt32(k[(int)KP.BerichtId])].Werkgevers[k[(int)KP.Aansluitnummer]].Personen[k[(int)KP.BSN]].ArbeidsVerhoudingen[k[(int)KP.DatumInDienst]];
                     KenmerkenAV KenmerkenAV = zendingen_ToSend[Convert.ToInt32(k[(int)KP.BerichtId])].Werkgevers[k[(int)KP.Aansluitnummer]].Personen[k[(int)KP.BSN]].ArbeidsVerhoudingen[k[(int)KP.DatumInDienst]].KenmerkenAVen[k[(int)KP.DatumIngang]];
-                    Persoon W = zendingen_ToSend[Convert.ToInt32(k[(int)KP.BerichtId])].Werkgevers[k[(int)KP.Aansluitnummer]].Personen[k[(int)KP.BSN]];
-                    // wKey is added only after a split, so zeroed or unchanged periods can be
+                    Persoon Werknemer = zendingen_ToSend[Convert.ToInt32(k[(int)KP.BerichtId])].Werkgevers[k[(int)KP.Aansluitnummer]].Personen[k[(int)KP.BSN]];
+                    // periodKey is added only after a split, so zeroed or unchanged periods can be
                     // visited again by a later entry.
-                    if (!Processed.Contains(wKey))
+                    if (!Processed.Contains(periodKey))
                     {
                         // Checks every level down to the pay period itself. When the period is
                         // missing, the worker ends up in the removal branch below.
@@ -87,11 +87,11 @@ namespace Melviria.EvriroXML
                             {
                                 // Dates are ddMMyyyy strings. For example, "15031990" gives 15
                                 // March 1990.
-                                DateTime Geboortedatum = new DateTime(Convert.ToInt32(W.Geboortedatum.Substring(4, 4)), Convert.ToInt32(W.Geboortedatum.Substring(2, 2)), Convert.ToInt32(W.Geboortedatum.Substring(0, 2)));
+                                DateTime Geboortedatum = new DateTime(Convert.ToInt32(Werknemer.Geboortedatum.Substring(4, 4)), Convert.ToInt32(Werknemer.Geboortedatum.Substring(2, 2)), Convert.ToInt32(Werknemer.Geboortedatum.Substring(0, 2)));
 
                                 // Obligation starts on the first day of the birth month at age 21.
                                 // Born 15031990, it starts 01032011.
-                                DateTime startdatumpensioenplicht = new DateTime(Geboortedatum.Year + 21, Geboortedatum.Month, 1);
+                                DateTime startdatumpensioenplicht = new DateTime(Geboortedatum.Year + Global.Constants.BeginPensioenGerechtigd, Geboortedatum.Month, 1);
                                 // Obligation ends on the first day of the birth month at the age
                                 // from Methods.EindPensioenGerechtigd(year). This date is the
                                 // first day outside the range.
@@ -105,7 +105,7 @@ namespace Melviria.EvriroXML
                                 // 01012011–31012011 with a start date of 01032011 is zeroed here.
                                 if (LPEind < startdatumpensioenplicht || LPBegin > EindPensioenGerechtigdInclPeildatum.AddDays(-1))
                                 {
-                                    Log.Messages.Add("Voor de persoon(LoonNr: " + W.LoonNr + ") valt de loonperiode die van " + LPBegin.ToString("dd/MM/yyyy") + "\r\n t/m " + LPEind.ToString("dd/MM/yyyy") + " loopt buiten zijn of haar pensioenplichtige leeftijd. Het pensioen voor deze periode wordt op 0 gesteld.");
+                                    Log.Messages.Add("Voor de persoon(LoonNr: " + Werknemer.LoonNr + ") valt de loonperiode die van " + LPBegin.ToString("dd/MM/yyyy") + "\r\n t/m " + LPEind.ToString("dd/MM/yyyy") + " loopt buiten zijn of haar pensioenplichtige leeftijd. Het pensioen voor deze periode wordt op 0 gesteld.");
                                     // Only BPFSGB premiums are zeroed here. Other funds in the
                                     // same period keep their amounts.
                                     foreach (Premie Premie in Period.Premies.Values)
@@ -246,7 +246,7 @@ namespace Melviria.EvriroXML
                                         // rather than copied from the old period.
                                         LP2.WerknemerControletotalen.TotalePremiesWN = LP2.Premies.TotalePremiesWN();
 
-                                        Processed.Add(wKey);
+                                        Processed.Add(periodKey);
                                     }
                                     else if (EindPensioenGerechtigdInclPeildatum.AddDays(-1) >= LPBegin && EindPensioenGerechtigdInclPeildatum <= LPEind)
                                     {
@@ -342,7 +342,7 @@ namespace Melviria.EvriroXML
 
                                         // Marks the period as split so duplicate entries are not
                                         // split a second time.
-                                        Processed.Add(wKey);
+                                        Processed.Add(periodKey);
                                     }
                                 }
                             }
@@ -352,7 +352,7 @@ namespace Melviria.EvriroXML
                             // Reached when the referenced pay period no longer exists, for example
                             // after an earlier split moved it to a new key. The message says such
                             // a worker cannot be reported.
-                            Log.Messages.Add("Medewerkernummer: " + W.LoonNr + ", BSN: " + W.BSN + ". Deze medewerker heeft gewerkt na zijn " + Methods.EindPensioenGerechtigd(year) + "e en heeft maar één arbeidsverhouding. Deze medewerker kan niet aangegeven worden.");
+                            Log.Messages.Add("Medewerkernummer: " + Werknemer.LoonNr + ", BSN: " + Werknemer.BSN + ". Deze medewerker heeft gewerkt na zijn " + Methods.EindPensioenGerechtigd(year) + "e en heeft maar één arbeidsverhouding. Deze medewerker kan niet aangegeven worden.");
                             // The worker is only queued in Removals here. The actual removal
                             // happens outside this method.
                             zendingen_ToSend[Convert.ToInt32(k[(int)KP.BerichtId])].Werkgevers[k[(int)KP.Aansluitnummer]].Personen.Removals.Add(k[(int)KP.BSN]);

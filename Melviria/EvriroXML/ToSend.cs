@@ -277,7 +277,7 @@ namespace Melviria.EvriroXML
                 {
                     eind = lp.AfwijkendLoontijdvak.EinddatumAfwLTV;
                     // Pay periods are keyed as "begin|end". The variable eind holds the end part
-                    // of whichever key matched, and lines 263, 280, 281 and 285 must reuse it.
+                    // of whichever key matched, and the lookups below must reuse it.
                     bool sended = k_Sended.Loonperiodes.ContainsKey(lp.AfwijkendLoontijdvak.BegindatumAfwLTV + "|" + eind);
                     // For an employment with an end date, the sent period may be stored under the
                     // regular period end rather than the deviating end. So the lookup is retried

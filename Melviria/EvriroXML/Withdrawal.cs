@@ -35,12 +35,12 @@ namespace Melviria.EvriroXML
                 }
                 // Only the entry under key -1 receives the retraction data; any other entries in
                 // zendingen_ToSend are left untouched.
-                Zending w_ToSend = zendingen_ToSend[-1];
+                Zending z_ToSend = zendingen_ToSend[-1];
                 // Every previously sent Zending is merged into that one target, so retractions
                 // from several earlier sendings end up in a single declaration.
-                foreach (Zending w_Sended in zendingen_Sended.Values)
+                foreach (Zending z_Sended in zendingen_Sended.Values)
                 {
-                    bool_ = Werkgevers(w_ToSend, w_Sended);
+                    bool_ = Werkgevers(z_ToSend, z_Sended);
                     // Once any step returns false the result stays false, but the loop still runs
                     // so every remaining sending is merged and checked.
                     return_value = (return_value == false) ? false : bool_;
@@ -78,12 +78,12 @@ namespace Melviria.EvriroXML
                         if (z_ToSend.Werkgevers.Count > 0)
                         {
                             Validate = new Validate();
-                            string[] pers = new string[z_ToSend.Werkgevers.Count];
-                            z_ToSend.Werkgevers.Keys.CopyTo(pers, 0);
+                            string[] aansluitnummers = new string[z_ToSend.Werkgevers.Count];
+                            z_ToSend.Werkgevers.Keys.CopyTo(aansluitnummers, 0);
                             // The first key of the copied key array picks the employer whose name
                             // and number are compared and whose pay-period dates are taken.
-                            string Naam = z_ToSend.Werkgevers[pers[pers.GetLowerBound(0)]].Naam;
-                            string Aansluitingsnummer = z_ToSend.Werkgevers[pers[pers.GetLowerBound(0)]].Aansluitingsnummer;
+                            string Naam = z_ToSend.Werkgevers[aansluitnummers[aansluitnummers.GetLowerBound(0)]].Naam;
+                            string Aansluitingsnummer = z_ToSend.Werkgevers[aansluitnummers[aansluitnummers.GetLowerBound(0)]].Aansluitingsnummer;
                             // The current name is truncated the same way as stored names, so that
                             // a name cut on storage is not mistaken for a different employer.
                             Naam = Validate.Truncate(Naam, "Werkgever.Naam", false);

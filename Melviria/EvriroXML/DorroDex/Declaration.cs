@@ -104,7 +104,7 @@ namespace Melviria.EvriroXML.DorroDex
             // This one removes in sendBefore:
             CleanUp cUp = new CleanUp(supplementary, period_New);
             // This pass runs on sendBefore only, so the earlier submissions are trimmed before
-            // Withdrawal compares against them. Zendingen_ToSend is cleaned later, at line 112.
+            // Withdrawal compares against them. Zendingen_ToSend is cleaned later, after Withdrawal.
             cUp.Zending(sendBefore, false); // operation on saved sendBefore
 
 

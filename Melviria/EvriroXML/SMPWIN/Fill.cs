@@ -639,8 +639,8 @@ namespace Melviria.EvriroXML.SMPWIN
                         {
                             d_Begin = k_DatumIngang;
 
-                            // Unreachable in practice, because line 551 has already skipped any
-                            // period whose end is before k_DatumIngang.
+                            // Unreachable in practice, because the k_DatumIngang > d_Eind check above has
+                            // already skipped any period whose end is before k_DatumIngang.
                             if (d_Eind < k_DatumIngang)
                             {
                                 Log.Messages.Add("Voor de persoon(LoonNr: " + loonNr + ")\r\nis een loonperiode aanwezig (periode " + currentPeriode + ") die buiten zijn of haar dienstverband ligt.\r\nU dient dit eerst te herstellen voor u verder kunt gaan met de aangifte.");
