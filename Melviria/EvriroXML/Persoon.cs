@@ -20,8 +20,8 @@ namespace Melviria.EvriroXML
             {
                 writer.WriteStartElement("Persoon");
 
-                Type persoon = this.GetType();
-                PropertyInfo[] persoonProperties = persoon.GetProperties();
+                Type objectType = this.GetType();
+                PropertyInfo[] persoonProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo persoonProperty in persoonProperties)
                 {
@@ -145,8 +145,8 @@ namespace Melviria.EvriroXML
                 // whatever that property holds. It is null if never assigned.
                 parentName = parentName + "Persoon(BSN: " + this.BSN + " LoonNr: " + this.LoonNrExtern + ").";
 
-                Type persoon = this.GetType();
-                PropertyInfo[] persoonProperties = persoon.GetProperties();
+                Type objectType = this.GetType();
+                PropertyInfo[] persoonProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo persoonProperty in persoonProperties)
                 {

@@ -20,8 +20,8 @@ namespace Melviria.EvriroXML
             {
                 parentName = parentName + "WerkgeverControletotalen.";
 
-                Type werkgevercontroletotalen = this.GetType();
-                PropertyInfo[] werkgevercontroletotalenProperties = werkgevercontroletotalen.GetProperties();
+                Type objectType = this.GetType();
+                PropertyInfo[] werkgevercontroletotalenProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo werkgevercontroletotalenProperty in werkgevercontroletotalenProperties)
                 {
@@ -77,8 +77,8 @@ namespace Melviria.EvriroXML
             {
                 writer.WriteStartElement("WerkgeverControletotalen");
 
-                Type werkgevercontroletotalen = this.GetType();
-                PropertyInfo[] werkgevercontroletotalenProperties = werkgevercontroletotalen.GetProperties();
+                Type objectType = this.GetType();
+                PropertyInfo[] werkgevercontroletotalenProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo werkgevercontroletotalenProperty in werkgevercontroletotalenProperties)
                 {

@@ -20,8 +20,8 @@ namespace Melviria.EvriroXML
 
                 // base.GetType() still returns the runtime type, so the properties declared here
                 // are included.
-                Type woonadres = base.GetType();
-                PropertyInfo[] woonadresProperties = woonadres.GetProperties();
+                Type objectType = base.GetType();
+                PropertyInfo[] woonadresProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo woonadresProperty in woonadresProperties)
                 {
@@ -72,8 +72,8 @@ namespace Melviria.EvriroXML
             {
                 parentName = parentName + "WoonAdres.";
 
-                Type woonadres = base.GetType();
-                PropertyInfo[] woonadresProperties = woonadres.GetProperties();
+                Type objectType = base.GetType();
+                PropertyInfo[] woonadresProperties = objectType.GetProperties();
 
                 foreach (PropertyInfo woonadresProperty in woonadresProperties)
                 {

@@ -104,7 +104,6 @@ namespace Melviria.EvriroXML
         /// </summary>
         public bool Write()
         {
-            int result;
             try
             {
                 // The selected and not-selected employee lists are added to every message row, but
@@ -119,10 +118,10 @@ namespace Melviria.EvriroXML
                     }
                 }
                 // Try the updates
-                result = BerichtAdapter.Update(BerichtDataSet.Tables["EvriroXML_Bericht"]);
+                BerichtAdapter.Update(BerichtDataSet.Tables["EvriroXML_Bericht"]);
                 // Message rows are saved before detail rows, so the parent BerichtId already
                 // exists when its details are inserted.
-                result = BerichtDetailAdapter.Update(BerichtDataSet.Tables["EvriroXML_BerichtDetail"]);
+                BerichtDetailAdapter.Update(BerichtDataSet.Tables["EvriroXML_BerichtDetail"]);
                 // The adapters are disposed here, so calling Write again needs a new Write_Init.
                 BerichtAdapter.Dispose();
                 BerichtDetailAdapter.Dispose();
@@ -148,7 +147,7 @@ namespace Melviria.EvriroXML
             try
             {
                 long berichtId = 0;
-                bool newByBsn = false;
+                bool rowAdded = false;
                 DataTable dtBericht;
                 DataRow drBericht = null;
                 DataTable dtDetail;
@@ -220,16 +219,16 @@ namespace Melviria.EvriroXML
                             drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                             drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
 
-                            // newByBsn means the current row has already been added, so the next
+                            // rowAdded means the current row has already been added, so the next
                             // item at any level needs a fresh row. That fresh row copies the
                             // values from every level above it.
-                            newByBsn = false;
+                            rowAdded = false;
                             drDetail["P_BSN"] = p.BSN.ToString();
                             foreach (ArbeidsVerhouding av in p.ArbeidsVerhoudingen.Values)
                             {
                                 // Row for a second or later employment: it copies the person
                                 // fields and resets the deeper levels to their placeholders.
-                                if (newByBsn == true)
+                                if (rowAdded == true)
                                 {
                                     drDetail = dtDetail.NewRow();
                                     drDetail["BerichtId"] = berichtId.ToString();
@@ -247,12 +246,12 @@ namespace Melviria.EvriroXML
                                     drDetail["LP_PensioengevendLoon"] = DBNull.Value;
                                     drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                                     drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
-                                    newByBsn = false;
+                                    rowAdded = false;
                                 }
                                 drDetail["AV_DatumInDienst"] = av.DatumInDienst.ToString();
                                 foreach (KenmerkenAV kav in av.KenmerkenAVen.Values)
                                 {
-                                    if (newByBsn == true)
+                                    if (rowAdded == true)
                                     {
                                         drDetail = dtDetail.NewRow();
                                         drDetail["BerichtId"] = berichtId.ToString();
@@ -269,13 +268,13 @@ namespace Melviria.EvriroXML
                                         drDetail["LP_PensioengevendLoon"] = DBNull.Value;
                                         drDetail["LP_UitbetaaldeUren"] = DBNull.Value;
                                         drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
-                                        newByBsn = false;
+                                        rowAdded = false;
                                     }
                                     drDetail["KAV_DatumIngang"] = kav.DatumIngang.ToString();
                                     drDetail["KAV_ContractUrenPerWeek"] = kav.ContractUrenPerWeek.ToString();
                                     foreach (LoonPeriode lp in kav.Loonperiodes.Values)
                                     {
-                                        if (newByBsn == true)
+                                        if (rowAdded == true)
                                         {
                                             drDetail = dtDetail.NewRow();
                                             drDetail["BerichtId"] = berichtId.ToString();
@@ -289,7 +288,7 @@ namespace Melviria.EvriroXML
                                             drDetail["KAV_DatumIngang"] = kav.DatumIngang.ToString();
                                             drDetail["KAV_ContractUrenPerWeek"] = kav.ContractUrenPerWeek.ToString();
                                             drDetail["Pr_CodeDeelfonds"] = "n.v.t.";
-                                            newByBsn = false;
+                                            rowAdded = false;
                                         }
                                         // Stores the differing period only when it is not equal to
                                         // the employer's period. Otherwise it stores the
@@ -301,7 +300,7 @@ namespace Melviria.EvriroXML
                                         drDetail["LP_UitbetaaldeUren"] = lp.UitbetaaldeUren.ToString();
                                         foreach (Premie pr in lp.Premies.Values)
                                         {
-                                            if (newByBsn == true)
+                                            if (rowAdded == true)
                                             {
                                                 drDetail = dtDetail.NewRow();
                                                 drDetail["BerichtId"] = berichtId.ToString();
@@ -319,7 +318,7 @@ namespace Melviria.EvriroXML
                                                 drDetail["LP_AantalDagenWFSV"] = lp.AantalDagenWFSV.ToString();
                                                 drDetail["LP_PensioengevendLoon"] = lp.PensioengevendLoon.ToString();
                                                 drDetail["LP_UitbetaaldeUren"] = lp.UitbetaaldeUren.ToString();
-                                                newByBsn = false;
+                                                rowAdded = false;
                                             }
                                             drDetail["Pr_CodeDeelfonds"] = pr.CodeDeelfonds;
                                             drDetail["Pr_Deelfondsbedrag"] = pr.Deelfondsbedrag;
@@ -329,37 +328,37 @@ namespace Melviria.EvriroXML
                                             // next premium, or the next item higher up, to start a
                                             // new row.
                                             dtDetail.Rows.Add(drDetail);
-                                            newByBsn = true;
+                                            rowAdded = true;
                                         }
                                         // A pay period without premiums still gets one row,
                                         // holding the "n.v.t." fund code. The same pattern below
                                         // keeps a row for each empty level.
-                                        if (newByBsn == false)
+                                        if (rowAdded == false)
                                         {
                                             dtDetail.Rows.Add(drDetail);
                                         } 
                                         // The flag is set even when no row was added here, so
                                         // after any child loop the next sibling always starts a
                                         // new row.
-                                        newByBsn = true;
+                                        rowAdded = true;
                                     }
-                                    if (newByBsn == false)
+                                    if (rowAdded == false)
                                     {
                                         dtDetail.Rows.Add(drDetail);
                                     }
-                                    newByBsn = true;
+                                    rowAdded = true;
                                 }
-                                if (newByBsn == false)
+                                if (rowAdded == false)
                                 {
                                     dtDetail.Rows.Add(drDetail);
                                 }
-                                newByBsn = true;
+                                rowAdded = true;
                             }
-                            if (newByBsn == false)
+                            if (rowAdded == false)
                             {
                                 dtDetail.Rows.Add(drDetail);
                             }
-                            newByBsn = true;
+                            rowAdded = true;
                         }
                         // Tracking lines are added only when the log already holds messages. With
                         // an empty log nothing is recorded.
@@ -487,11 +486,11 @@ namespace Melviria.EvriroXML
                 if (result == true)
                 {
                     // Strip the xml utf-16 header
-                    string stmp = xmlData.ToString();
+                    string xmlWithDeclaration = xmlData.ToString();
                     xmlData = new StringBuilder();
                     // Keeps everything from the second '<' onwards, which drops the leading XML
                     // declaration. This relies on Indent keeping the declaration as the first tag.
-                    xmlData.Append(stmp.Substring(stmp.IndexOf('<', 1)));
+                    xmlData.Append(xmlWithDeclaration.Substring(xmlWithDeclaration.IndexOf('<', 1)));
                 }
             }
             return result;
