@@ -195,8 +195,7 @@ namespace Melviria.EvriroXML
                             // culture, and the result keeps the culture's comma, as the checks
                             // expect; ToXML writes it with a point.
                             double newValue = Convert.ToDouble(value.Replace('.', ','));
-                            string format = newValue.ToString("0." + new string('0', Convert.ToInt32(decimaleLengte)));
-                            result = format;
+                            result = newValue.ToString("0." + new string('0', Convert.ToInt32(decimaleLengte)));
 
                         }
                         else if (Rules[ruleName].Format.Contains("(in centen)"))
@@ -222,16 +221,12 @@ namespace Melviria.EvriroXML
                             // Plain integer fields drop everything after the first separator
                             // without rounding. For example, "42,9" becomes "42".
                             value = value.Substring(0, value.IndexOf(','));
-                            Int64 val = Convert.ToInt64(value);
-
-                            result = val.ToString();
+                            result = Convert.ToInt64(value).ToString();
                         }
                         else if (value.IndexOf('.') > -1)
                         {
                             value = value.Substring(0, value.IndexOf('.'));
-                            Int64 val = Convert.ToInt64(value);
-
-                            result = val.ToString();
+                            result = Convert.ToInt64(value).ToString();
                         }
                         else
                         {
@@ -255,17 +250,17 @@ namespace Melviria.EvriroXML
             // elementName is a dotted path whose last two segments form the rule key. An index in
             // parentheses on the group segment is dropped. For example, "Bericht.Persoon(123).BSN"
             // becomes "Persoon.BSN". A path without a dot makes the index -1 and throws.
-            string[] ValueArray = elementName.Split('.');
-            string elementName1 = ValueArray[ValueArray.GetUpperBound(0) - 1];
+            string[] pathSegments = elementName.Split('.');
+            string groupName = pathSegments[pathSegments.GetUpperBound(0) - 1];
 
 
-            if (elementName1.IndexOf('(') > 0)
+            if (groupName.IndexOf('(') > 0)
             {
-                elementName1 = elementName1.Substring(0, elementName1.IndexOf('('));
+                groupName = groupName.Substring(0, groupName.IndexOf('('));
             }
 
-            string elementName2 = ValueArray[ValueArray.GetUpperBound(0)];
-            string ruleName = elementName1 + "." + elementName2;
+            string fieldName = pathSegments[pathSegments.GetUpperBound(0)];
+            string ruleName = groupName + "." + fieldName;
 
             if (IsObligatoryAndFilled(value, elementName, ruleName))
             {
@@ -291,17 +286,17 @@ namespace Melviria.EvriroXML
         {
             bool result = false;
 
-            string[] ValueArray = elementName.Split('.');
-            string elementName1 = ValueArray[ValueArray.GetUpperBound(0) - 1];
+            string[] pathSegments = elementName.Split('.');
+            string groupName = pathSegments[pathSegments.GetUpperBound(0) - 1];
 
 
-            if (elementName1.IndexOf('(') > 0)
+            if (groupName.IndexOf('(') > 0)
             {
-                elementName1 = elementName1.Substring(0, elementName1.IndexOf('('));
+                groupName = groupName.Substring(0, groupName.IndexOf('('));
             }
 
-            string elementName2 = ValueArray[ValueArray.GetUpperBound(0)];
-            string ruleName = elementName1 + "." + elementName2;
+            string fieldName = pathSegments[pathSegments.GetUpperBound(0)];
+            string ruleName = groupName + "." + fieldName;
 
             if (IsControle(elementName, ruleName, values))
             {
@@ -994,9 +989,8 @@ namespace Melviria.EvriroXML
         {
             if (format.IndexOf('(') > -1 && format.IndexOf(')') > -1)
             {
-                int result = Convert.ToInt32(format.Substring(format.IndexOf('(') + 1, format.IndexOf(')') - 2));
-                int MaxLength = (result < valueLength) ? result : valueLength;
-                return MaxLength;
+                int limit = Convert.ToInt32(format.Substring(format.IndexOf('(') + 1, format.IndexOf(')') - 2));
+                return (limit < valueLength) ? limit : valueLength;
             }
             else
             {
@@ -1010,9 +1004,7 @@ namespace Melviria.EvriroXML
         {
             // Throws when ruleName is not in the table. Truncate checks for this first; direct
             // callers must check themselves.
-            value = value.ReplaceMulti(Rules[ruleName].UnlawfulChars);
-
-            return value;
+            return value.ReplaceMulti(Rules[ruleName].UnlawfulChars);
         }
         #endregion
 
@@ -1063,9 +1055,9 @@ namespace Melviria.EvriroXML
         /// <returns></returns>
         private bool IsAccountNumber(string Value)
         {
-            int result = 0;
-            int length = 10; // Length of BSN array
-            int multiplyvalue = 0; // Sum of all multiplications, this value has to be divisible by 11
+            int digit = 0;
+            int weight = 10; // Weight of the first digit
+            int weightedSum = 0; // Sum of all multiplications, this value has to be divisible by 11
 
             if (!IsNum(Value))
             {
@@ -1085,12 +1077,12 @@ namespace Melviria.EvriroXML
             // fill array
             for (int i = 0; i < 10; i++)
             {
-                result = Convert.ToInt32(Value.Substring(i, 1));
-                multiplyvalue += (result * length);
-                length -= 1;
+                digit = Convert.ToInt32(Value.Substring(i, 1));
+                weightedSum += (digit * weight);
+                weight -= 1;
             }
 
-            return ((multiplyvalue % 11) == 0);
+            return ((weightedSum % 11) == 0);
         }
 
         /// <summary>
@@ -1100,9 +1092,9 @@ namespace Melviria.EvriroXML
         /// <returns></returns>
         private bool IsBSN(string Value)
         {
-            int result = 0;
-            int length = 9; // Length of BSN array
-            int multiplyvalue = 0; // Sum of all multiplications, this value has to be divisible by 11
+            int digit = 0;
+            int weight = 9; // Weight of the first digit
+            int weightedSum = 0; // Sum of all multiplications, this value has to be divisible by 11
             if (!IsNum(Value))
             {
                 return false;
@@ -1117,12 +1109,12 @@ namespace Melviria.EvriroXML
             // fill array
             for (int i = 0; i < 8; i++)
             {
-                result = Convert.ToInt32(Value.Substring(i, 1));
-                multiplyvalue += result * length;
-                length -= 1;
+                digit = Convert.ToInt32(Value.Substring(i, 1));
+                weightedSum += digit * weight;
+                weight -= 1;
             }
 
-            return ((multiplyvalue % 11) == Convert.ToInt32(Value.Substring(8, 1)));
+            return ((weightedSum % 11) == Convert.ToInt32(Value.Substring(8, 1)));
         }
 
         /// <summary>
@@ -1208,9 +1200,7 @@ namespace Melviria.EvriroXML
         private bool IsNum(string Value)
         {
             double num;
-            bool result = double.TryParse(Value, out num);
-
-            return result;          
+            return double.TryParse(Value, out num);
         }
 
         /// <summary>
