@@ -368,34 +368,34 @@ namespace Melviria.EvriroXML.DorroDex
 		private void LoonPeriode_SoortRegel(DataAccessLayer dal, string loonNr_Selection, int period_First, int periode_Selected)
 		{
 			// Controleer of de juiste kolom er is.
-			string whatFilled = "''";
+			string soortRegelColumn = "''";
 			try
 			{
 				if (dal.Column_Exists("TBL_WAGE_EMPLOYEE_DATA", "WED_CORD_RULE") == true)
 				{
-					whatFilled = "WED_CORD_RULE";
+					soortRegelColumn = "WED_CORD_RULE";
 				}
 
 				// Pak de selectie
 				string sSQL_Selection = "";
 				sSQL_Selection += " SELECT \r\n";
 				sSQL_Selection += " WED_EMPLOYEE_ID AS LoonNr, \r\n";
-				sSQL_Selection += " " + whatFilled + " AS SoortRegel, \r\n";
+				sSQL_Selection += " " + soortRegelColumn + " AS SoortRegel, \r\n";
 				sSQL_Selection += " WED_PERIOD_NUMBER AS Periode \r\n";
 				sSQL_Selection += " FROM TBL_WAGE_EMPLOYEE_DATA \r\n";
 				sSQL_Selection += " WHERE WED_PERIOD_NUMBER >= " + period_First.ToString() + " AND WED_PERIOD_NUMBER <= " + periode_Selected.ToString() + "\r\n";
 				sSQL_Selection += loonNr_Selection == "" ? "" : " AND " + loonNr_Selection.Replace("LoonNr", "WED_EMPLOYEE_ID") + "\r\n";
 				sSQL_Selection += " ORDER BY WED_EMPLOYEE_ID, WED_PERIOD_NUMBER, WED_DATE_IN_SERVICE, WED_TAX_PERIOD_ID ";
 
-				DataTable dtbl_Arbeidsverhouding_Kenmerk = dal.Execute_Table(sSQL_Selection);
-				dtbl_Arbeidsverhouding_Kenmerk.TableName = "LoonPeriode_SoortRegel";
-                Log.Queries.Add(new string('-', 20) + dtbl_Arbeidsverhouding_Kenmerk.TableName.ToString() + new string('-', 20));
+				DataTable dtbl_LoonPeriode_SoortRegel = dal.Execute_Table(sSQL_Selection);
+				dtbl_LoonPeriode_SoortRegel.TableName = "LoonPeriode_SoortRegel";
+                Log.Queries.Add(new string('-', 20) + dtbl_LoonPeriode_SoortRegel.TableName.ToString() + new string('-', 20));
                 Log.Queries.Add(sSQL_Selection + "\r\n");
-				if (DeclarationData.Tables.Contains(dtbl_Arbeidsverhouding_Kenmerk.TableName))
+				if (DeclarationData.Tables.Contains(dtbl_LoonPeriode_SoortRegel.TableName))
 				{
-					DeclarationData.Tables.Remove(dtbl_Arbeidsverhouding_Kenmerk.TableName);
+					DeclarationData.Tables.Remove(dtbl_LoonPeriode_SoortRegel.TableName);
 				}
-				DeclarationData.Tables.Add(dtbl_Arbeidsverhouding_Kenmerk);
+				DeclarationData.Tables.Add(dtbl_LoonPeriode_SoortRegel);
 
 			}
 			catch (Exception ex)

@@ -46,8 +46,7 @@ namespace Melviria.EvriroXML.DorroDex
                 "ORDER BY Periode");
             // This returns -1 when no submission exists for the year.
             first_NrStr = (first_NrStr == "") ? "-1" : first_NrStr;
-            int first_Nr = Convert.ToInt32(first_NrStr);
-            return first_Nr;
+            return Convert.ToInt32(first_NrStr);
         }
         public int LastPeriod(DataAccessLayer dalCor, int year)
         {
@@ -67,8 +66,7 @@ namespace Melviria.EvriroXML.DorroDex
 
             // This takes the last period of this year. If there is none, it falls back to the last
             // period of the previous year, and it returns 0 when neither year has a submission.
-            int last_Nr = (last_NrStr_Now != "0") ? Convert.ToInt32(last_NrStr_Now) : Convert.ToInt32(last_NrStr_Past);
-            return last_Nr;
+            return (last_NrStr_Now != "0") ? Convert.ToInt32(last_NrStr_Now) : Convert.ToInt32(last_NrStr_Past);
         }
         public bool Audit(Validate validate, DataAccessLayer dalCor, int year, DeclarationTypes declarationType, bool supplementary, int period_First, int period_New)
         {
@@ -77,23 +75,23 @@ namespace Melviria.EvriroXML.DorroDex
             Zendingen sendBefore = new Zendingen();
 
             // --- first do general, without knowing declarationtype:
-            XMLToObject x2o = new XMLToObject();
+            XMLToObject xmlToObject = new XMLToObject();
             // Every step runs even after a failure. bResult keeps the first false, so a single
             // failing step makes Audit return false while the later steps still run.
-            result = x2o.Zendingen(dalCor, sendBefore); if (bResult) bResult = result;
+            result = xmlToObject.Zendingen(dalCor, sendBefore); if (bResult) bResult = result;
 
             Sended newSended = new Sended();
             result = newSended.Zendingen(dalCor, year, declarationType, ref sendBefore); if (bResult) bResult = result;
 
             // --- now do according to declarationtype:
-            PaymentPeriod pP = new PaymentPeriod(declarationType, period_First, period_New, year);
-            pP.Zending(this.Zendingen_ToSend);
+            PaymentPeriod paymentPeriod = new PaymentPeriod(declarationType, period_First, period_New, year);
+            paymentPeriod.Zending(this.Zendingen_ToSend);
 
-            NegativePremium nP = new NegativePremium();
-            result = nP.Zendingen(this.Zendingen_ToSend); if (bResult) bResult = result;
+            NegativePremium negativePremium = new NegativePremium();
+            result = negativePremium.Zendingen(this.Zendingen_ToSend); if (bResult) bResult = result;
 
-            PostPayment pP_Post = new PostPayment(period_New, year);
-            result = pP_Post.Zendingen(this.Zendingen_ToSend); if (bResult) bResult = result;
+            PostPayment postPayment = new PostPayment(period_New, year);
+            result = postPayment.Zendingen(this.Zendingen_ToSend); if (bResult) bResult = result;
 
             SplitPeriodRetired.SplitPartPensionPeriods(this.Zendingen_ToSend, year);
 
@@ -102,10 +100,10 @@ namespace Melviria.EvriroXML.DorroDex
 
 
             // This one removes in sendBefore:
-            CleanUp cUp = new CleanUp(supplementary, period_New);
+            CleanUp cleanUp = new CleanUp(supplementary, period_New);
             // This pass runs on sendBefore only, so the earlier submissions are trimmed before
             // Withdrawal compares against them. Zendingen_ToSend is cleaned later, after Withdrawal.
-            cUp.Zending(sendBefore, false); // operation on saved sendBefore
+            cleanUp.Zending(sendBefore, false); // operation on saved sendBefore
 
 
             // --- first set attribute removed_removeReason:
@@ -116,7 +114,7 @@ namespace Melviria.EvriroXML.DorroDex
 
             // --- after removing by setting attribute, do removal of the objects, 
             // to avoid deletion while deletion is needed to get the attribute set:
-            cUp.Zending(this.Zendingen_ToSend, true);
+            cleanUp.Zending(this.Zendingen_ToSend, true);
 
             ApplyFormat applyFormat = new ApplyFormat(validate);
             applyFormat.Zendingen(this.Zendingen_ToSend);
@@ -189,10 +187,10 @@ namespace Melviria.EvriroXML.DorroDex
                 MessageBox.Show("[Poortcontrole:1006], \r\nvoor support doeleinden kan u nu het fout bericht opslaan. " +
                                 "\r\nU krijgt na het opslaan een overzicht van de fouten, welke u ook kan opslaan.");
 
-                string sc, sfp, sfn;
+                string computerName, filePath, fileName;
                 // After a failed validation the file is still offered for saving, marked
                 // INCORRECT, so the faulty message can be kept. Its return values are not used.
-                WriteXML(" Periode " + period_New + " INCORRECT", out sc, out sfp, out sfn);
+                WriteXML(" Periode " + period_New + " INCORRECT", out computerName, out filePath, out fileName);
             }
 
             return resultValidation;
@@ -230,19 +228,19 @@ namespace Melviria.EvriroXML.DorroDex
         }
         public bool Write(int period_New)
         {
-            string sc;
-            string sfp;
-            string sfn;
+            string computerName;
+            string filePath;
+            string fileName;
             bool result = false;
             string suffix = " Periode " + period_New;
             // The suffix names the file, for example " Periode 5 aanv" for a supplementary
             // declaration of period 5.
             suffix += (this.Zendingen_ToSend[-1].Supplementary) ? " aanv" : "";
-            if (WriteXML(suffix, out sc, out sfp, out sfn))
+            if (WriteXML(suffix, out computerName, out filePath, out fileName))
             {
                 // The submission is recorded only after the XML file has been written, and the
                 // result depends on that record being saved.
-                this.Zendingen_ToSend[-1].Write_BerichtInfo(sc, sfp, sfn);
+                this.Zendingen_ToSend[-1].Write_BerichtInfo(computerName, filePath, fileName);
                 if (this.Zendingen_ToSend[-1].Write())
                     result = true;
             }

@@ -454,7 +454,7 @@ namespace Melviria.EvriroXML.DorroDex
             bool validKenAV = true;
             try
             {
-                KenmerkenAV av = null;
+                KenmerkenAV kav = null;
                 // a.DatumInDienst is ddMMyyyy, so Substring(4,4) is the year, (2,2) the month and
                 // (0,2) the day. For example, 15032019 gives 15 March 2019.
                 DateTime avDate = new DateTime(Convert.ToInt32(a.DatumInDienst.Substring(4, 4)), Convert.ToInt32(a.DatumInDienst.Substring(2, 2)), Convert.ToInt32(a.DatumInDienst.Substring(0, 2)));
@@ -468,25 +468,25 @@ namespace Melviria.EvriroXML.DorroDex
                     // instead of DatumInDienst.
                     bool update = false;
 
-                    DateTime pdate = new DateTime();
+                    DateTime uitgifteDatum = new DateTime();
                     try
                     {
                         if (this.DatumUitgifteEvriroNr != null)
                         {
-                            pdate = new DateTime(Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(4, 4)), Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(2, 2)), Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(0, 2)));
+                            uitgifteDatum = new DateTime(Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(4, 4)), Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(2, 2)), Convert.ToInt32(this.DatumUitgifteEvriroNr.Substring(0, 2)));
 
                             // A relation starting before the issue date is kept only if it is
                             // still running after that date. Its start is then moved forward to
                             // the issue date.
-                            if (avDate < pdate)
+                            if (avDate < uitgifteDatum)
                             {
-                                if (a.DatumUitDienst == "" || (a.DatumUitDienst != "" && new DateTime(Convert.ToInt32(a.DatumUitDienst.Substring(4, 4)), Convert.ToInt32(a.DatumUitDienst.Substring(2, 2)), Convert.ToInt32(a.DatumUitDienst.Substring(0, 2))) > pdate))
+                                if (a.DatumUitDienst == "" || (a.DatumUitDienst != "" && new DateTime(Convert.ToInt32(a.DatumUitDienst.Substring(4, 4)), Convert.ToInt32(a.DatumUitDienst.Substring(2, 2)), Convert.ToInt32(a.DatumUitDienst.Substring(0, 2))) > uitgifteDatum))
                                 {
                                     update = true;
                                 }
                                 else
                                 {
-                                    Log.Messages.Add("De persoon met loonnummer " + loonNr + " heeft een arbeidsverhouding van \r\n" + a.DatumInDienst.Substring(0, 2) + "/" + a.DatumInDienst.Substring(2, 2) + "/" + a.DatumInDienst.Substring(4, 4) + " t/m " + new DateTime(Convert.ToInt32(a.DatumUitDienst.Substring(4, 4)), Convert.ToInt32(a.DatumUitDienst.Substring(2, 2)), Convert.ToInt32(a.DatumUitDienst.Substring(0, 2))).ToString("dd/MM/yyyy") + " die voor de uitgiftedatum van uw Evriro-ledennummer (" + pdate.ToString("dd/MM/yyyy") + ") ligt. Deze arbeidsverhouding kan niet aangeleverd worden.");
+                                    Log.Messages.Add("De persoon met loonnummer " + loonNr + " heeft een arbeidsverhouding van \r\n" + a.DatumInDienst.Substring(0, 2) + "/" + a.DatumInDienst.Substring(2, 2) + "/" + a.DatumInDienst.Substring(4, 4) + " t/m " + new DateTime(Convert.ToInt32(a.DatumUitDienst.Substring(4, 4)), Convert.ToInt32(a.DatumUitDienst.Substring(2, 2)), Convert.ToInt32(a.DatumUitDienst.Substring(0, 2))).ToString("dd/MM/yyyy") + " die voor de uitgiftedatum van uw Evriro-ledennummer (" + uitgifteDatum.ToString("dd/MM/yyyy") + ") ligt. Deze arbeidsverhouding kan niet aangeleverd worden.");
                                     // Relations that ended on or before the issue date produce no
                                     // characteristics and no pay periods.
                                     continue;//we moeten de arbeidsverhouding en ook de kenmerken av negeren.
@@ -496,25 +496,25 @@ namespace Melviria.EvriroXML.DorroDex
                         if (update)
                         {
                             //update the start of the arbeidsverhouding and kenmerkenAV datum to datum van uitgifte evrironr ledennummer.
-                            string[] str = a.TreeStructKey.Split(';');
-                            // str[3] is the DatumInDienst segment, as built in ArbeidsVerhouding.
-                            // Replace swaps every occurrence of that text in the key, not only the
-                            // fourth segment.
-                            string replace = a.TreeStructKey.Replace(str[3], pdate.ToString("ddMMyyyy"));
+                            string[] keySegments = a.TreeStructKey.Split(';');
+                            // keySegments[3] is the DatumInDienst segment, as built in
+                            // ArbeidsVerhouding. Replace swaps every occurrence of that text in the key,
+                            // not only the fourth segment.
+                            string movedTreeStructKey = a.TreeStructKey.Replace(keySegments[3], uitgifteDatum.ToString("ddMMyyyy"));
 
                             //verwijder oorspronkelijke arbeidsverhouding, met andere startdatum
-                            p.ArbeidsVerhoudingen.Remove(str[3]);
+                            p.ArbeidsVerhoudingen.Remove(keySegments[3]);
 
                             //als er een met de nieuwe startdatum al bestaat, sla deze dan over
-                            if (p.ArbeidsVerhoudingen.ContainsKey(pdate.ToString("ddMMyyyy")))
+                            if (p.ArbeidsVerhoudingen.ContainsKey(uitgifteDatum.ToString("ddMMyyyy")))
                             {
                                 // Another row already moved a relation to this date, so that one
                                 // is reused and the current one is discarded.
-                                a = p.ArbeidsVerhoudingen[pdate.ToString("ddMMyyyy")];
+                                a = p.ArbeidsVerhoudingen[uitgifteDatum.ToString("ddMMyyyy")];
                             }
                             else//zo niet, maak een nieuwe aan.
                             {
-                                ArbeidsVerhouding NieuweAV = p.ArbeidsVerhoudingen.Add(pdate.ToString("ddMMyyyy"));
+                                ArbeidsVerhouding NieuweAV = p.ArbeidsVerhoudingen.Add(uitgifteDatum.ToString("ddMMyyyy"));
 
                                 // Carries over the characteristics, leaving date and Changed flag
                                 // that the old relation had already collected.
@@ -527,43 +527,43 @@ namespace Melviria.EvriroXML.DorroDex
                             }
 
                             //nieuwe kenmerkenAv aanmaken, en evt. persoon/av update
-                            if (a.KenmerkenAVen.ContainsKey(pdate.ToString("ddMMyyyy")))
+                            if (a.KenmerkenAVen.ContainsKey(uitgifteDatum.ToString("ddMMyyyy")))
                             {
-                                av = a.KenmerkenAVen[pdate.ToString("ddMMyyyy")];
+                                kav = a.KenmerkenAVen[uitgifteDatum.ToString("ddMMyyyy")];
                             }
                             else
                             {
-                                av = a.KenmerkenAVen.Add(pdate.ToString("ddMMyyyy"));
+                                kav = a.KenmerkenAVen.Add(uitgifteDatum.ToString("ddMMyyyy"));
                             }
-                            a.TreeStructKey = replace;
+                            a.TreeStructKey = movedTreeStructKey;
                         }
                         else
                         {
                             // Without a move, the characteristics are keyed on DatumInDienst. A
                             // second row for the same period fails this Add and reaches the catch.
-                            av = a.KenmerkenAVen.Add(a.DatumInDienst);
+                            kav = a.KenmerkenAVen.Add(a.DatumInDienst);
                         }
 
-                        av.TreeStructKey = a.TreeStructKey + ";" + av.DatumIngang;
-                        av.CAOCode = rij["CAOCode"].ToString();
-                        av.Beroep = rij["Beroep"].ToString();
-                        av.CodeAardArbeidsverhouding = rij["CodeAardArbeidsverhouding"].ToString();
-                        av.CodeInvloedVerzekeringsplicht = rij["CodeInvloedVerzekeringsplicht"].ToString().ToUpper();
-                        av.ContractUrenPerWeek = Methods.ToUUMM(rij["ContractUrenPerWeek"].ToString());
+                        kav.TreeStructKey = a.TreeStructKey + ";" + kav.DatumIngang;
+                        kav.CAOCode = rij["CAOCode"].ToString();
+                        kav.Beroep = rij["Beroep"].ToString();
+                        kav.CodeAardArbeidsverhouding = rij["CodeAardArbeidsverhouding"].ToString();
+                        kav.CodeInvloedVerzekeringsplicht = rij["CodeInvloedVerzekeringsplicht"].ToString().ToUpper();
+                        kav.ContractUrenPerWeek = Methods.ToUUMM(rij["ContractUrenPerWeek"].ToString());
                     }
                     catch
                     {
                         // A failing Add is treated as an existing key. The characteristics already
                         // stored are reused, and only pay periods are added for this row.
                         if (update)
-                            av = a.KenmerkenAVen[pdate.ToString("ddMMyyyy")];
+                            kav = a.KenmerkenAVen[uitgifteDatum.ToString("ddMMyyyy")];
                         else
-                            av = a.KenmerkenAVen[a.DatumInDienst];
+                            kav = a.KenmerkenAVen[a.DatumInDienst];
                     }
 
                     // a.DatumUitDienst is passed explicitly because LoonPeriode may change
                     // a.DatumUitDienst itself.
-                    loonPer = LoonPeriode(a, av, loonNr, periode, a.DatumUitDienst, geboorteDatum);
+                    loonPer = LoonPeriode(a, kav, loonNr, periode, a.DatumUitDienst, geboorteDatum);
                     validKenAV = !validKenAV ? false : loonPer;
                 }
                 return validKenAV;
@@ -831,9 +831,9 @@ namespace Melviria.EvriroXML.DorroDex
                         // Log.ToBeSplitPeriods still points to an existing pay period.
                         if (Log.ToBeSplitPeriods.Contains(lp.TreeStructKey))//Update the ToBeSplit if it existed for this period, so it gets the same period under a new key.
                         {
-                            string temp = lp.TreeStructKey.Replace(lp.AfwijkendLoontijdvak.BegindatumAfwLTV + "|" + lp.AfwijkendLoontijdvak.EinddatumAfwLTV, Begindatum_LP.ToString("ddMMyyyy") + "|" + Eindatum_LP.ToString("ddMMyyyy"));
+                            string trimmedTreeStructKey = lp.TreeStructKey.Replace(lp.AfwijkendLoontijdvak.BegindatumAfwLTV + "|" + lp.AfwijkendLoontijdvak.EinddatumAfwLTV, Begindatum_LP.ToString("ddMMyyyy") + "|" + Eindatum_LP.ToString("ddMMyyyy"));
                             Log.ToBeSplitPeriods.Remove(lp.TreeStructKey);
-                            Log.ToBeSplitPeriods.Add(temp);
+                            Log.ToBeSplitPeriods.Add(trimmedTreeStructKey);
                         }
                     }
                 }

@@ -90,9 +90,7 @@ namespace Melviria.EvriroXML.SMPWIN
             // The current year's last period wins. When the year has none, the previous year's
             // last period is used, and 0 is returned when neither year has one. For example, with
             // no rows this year and 13 as the last period last year, the result is 13.
-            int nPeriod = period != "0" ? Convert.ToInt32(period) : Convert.ToInt32(period_previousYear);
-
-            return nPeriod;
+            return period != "0" ? Convert.ToInt32(period) : Convert.ToInt32(period_previousYear);
         }
 
         /// <summary>

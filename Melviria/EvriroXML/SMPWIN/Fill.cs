@@ -508,7 +508,7 @@ namespace Melviria.EvriroXML.SMPWIN
                         }
                     }
 
-                    KenmerkenAV a_ToSend__;
+                    KenmerkenAV k_ToSend;
                     if (ikvCorrect)
                     {
                         // Segment 3 of TreeStructKey (BerichtId;affiliation number;BSN;start date)
@@ -531,31 +531,31 @@ namespace Melviria.EvriroXML.SMPWIN
                         #endregion
 
 
-                        a_ToSend__ = a.KenmerkenAVen.Add(ikvCorrectionDate.ToString("ddMMyyyy"));
+                        k_ToSend = a.KenmerkenAVen.Add(ikvCorrectionDate.ToString("ddMMyyyy"));
 
                         a.TreeStructKey = correctTreeStructKey;
 
                     }
                     else
                     {
-                        a_ToSend__ = a.KenmerkenAVen.Add(Convert.ToDateTime(row["DatumInDienst"]).ToString("ddMMyyyy"));
+                        k_ToSend = a.KenmerkenAVen.Add(Convert.ToDateTime(row["DatumInDienst"]).ToString("ddMMyyyy"));
                     }
 
-                    a_ToSend__.TreeStructKey = a.TreeStructKey + ";" + a_ToSend__.DatumIngang;
-                    a_ToSend__.CAOCode = row["CAOCode"].ToString();
-                    a_ToSend__.Beroep = row["Beroep"].ToString();
-                    a_ToSend__.CodeAardArbeidsverhouding = row["CodeAardArbeidsverhouding"].ToString();
+                    k_ToSend.TreeStructKey = a.TreeStructKey + ";" + k_ToSend.DatumIngang;
+                    k_ToSend.CAOCode = row["CAOCode"].ToString();
+                    k_ToSend.Beroep = row["Beroep"].ToString();
+                    k_ToSend.CodeAardArbeidsverhouding = row["CodeAardArbeidsverhouding"].ToString();
                     // CodeInvloedVerzekeringsplicht is upper-cased, so lower-case source codes are
                     // sent the same as upper-case ones.
-                    a_ToSend__.CodeInvloedVerzekeringsplicht = row["CodeInvloedVerzekeringsplicht"].ToString().ToUpper();
-                    a_ToSend__.ContractUrenPerWeek = Methods.ToUUMM(row["ContractUrenPerWeek"].ToString());
+                    k_ToSend.CodeInvloedVerzekeringsplicht = row["CodeInvloedVerzekeringsplicht"].ToString().ToUpper();
+                    k_ToSend.ContractUrenPerWeek = Methods.ToUUMM(row["ContractUrenPerWeek"].ToString());
 
 
 
 
                     // The end date passed here comes from `a`, which may be the re-keyed
                     // employment, so the pay periods use the same end date either way.
-                    goodLoonPeriode = LoonPeriode(a_ToSend__, loonNr, ikv, a.DatumUitDienst, geboorteDatum);
+                    goodLoonPeriode = LoonPeriode(k_ToSend, loonNr, ikv, a.DatumUitDienst, geboorteDatum);
 
                     result = (result && goodLoonPeriode);
                 }
@@ -591,11 +591,11 @@ namespace Melviria.EvriroXML.SMPWIN
 
             try
             {
-                string BSPstatement = "LoonNr = " + loonNr;
-                BSPstatement += " AND IKV = " + ikv;
-                BSPstatement += " AND Jaar = " + Year;
+                string lpWHEREStatement = "LoonNr = " + loonNr;
+                lpWHEREStatement += " AND IKV = " + ikv;
+                lpWHEREStatement += " AND Jaar = " + Year;
 
-                foreach (DataRow row in DeclarationData.Tables["LoonPeriode"].Select(BSPstatement))
+                foreach (DataRow row in DeclarationData.Tables["LoonPeriode"].Select(lpWHEREStatement))
                 {
                     #region Declare variables
 
