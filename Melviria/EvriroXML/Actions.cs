@@ -400,8 +400,6 @@ namespace Melviria.EvriroXML
 		/// </summary>
 		bool ArbeidsverhoudingenVoorUitgifteDatum( Zendingen zn, DateTime dUitgifteDatum )
 		{
-			bool retval = false;
-
 			foreach (Zending zending in zn.Values)
 			{
 				foreach (Werkgever werkgever in zending.Werkgevers.Values)
@@ -417,7 +415,7 @@ namespace Melviria.EvriroXML
 				}
 			}
 
-			return retval;
+			return false;
 		}
 
 		/// <summary>
@@ -435,10 +433,10 @@ namespace Melviria.EvriroXML
 				Assembly objAssembly = VersionInfo_Interface.GetInfo();
 				string _version = objAssembly.GetName().Version.Major + "." + objAssembly.GetName().Version.Minor + "." + objAssembly.GetName().Version.Build + "." + objAssembly.GetName().Version.Revision;
 				string TijdAanmaak = System.DateTime.Now.ToString( "HH:mm:ss" );
-				string strAanleveringsIdentificatie = null;
+				string datumUitgifteEvriroNr = null;
 
 				// The issue date is only used when it has exactly 8 characters and parses to a
-				// date after 1 January 2010. Otherwise strAanleveringsIdentificatie stays null.
+				// date after 1 January 2010. Otherwise datumUitgifteEvriroNr stays null.
 				if (p.CommandLineProperties.UitgifteDatumEvriroNr != null && p.CommandLineProperties.UitgifteDatumEvriroNr.Length == 8 &&
 					Methods.ToDateTime( p.CommandLineProperties.UitgifteDatumEvriroNr ) > new DateTime( 2010, 1, 1 ))
 				{
@@ -456,10 +454,10 @@ namespace Melviria.EvriroXML
 					// Als er werknemers in db staan waarvan de 'In dienst datum' ouder is dan de uitgifte datum, dan nieuwe stijl
 					// Anders oude stijl.
 					if (!ArbeidsverhoudingenVoorUitgifteDatum( zn, dUitgifteDatum ))
-						strAanleveringsIdentificatie = p.CommandLineProperties.UitgifteDatumEvriroNr;
+						datumUitgifteEvriroNr = p.CommandLineProperties.UitgifteDatumEvriroNr;
 				}
 
-				bool resultOk = p.Declaration.Fill( p.Declaration.Data.DeclarationData, TijdAanmaak, p.CommandLineProperties.Year, p.Period_New, supplementary, p.DeclarationType, _version, strAanleveringsIdentificatie );
+				bool resultOk = p.Declaration.Fill( p.Declaration.Data.DeclarationData, TijdAanmaak, p.CommandLineProperties.Year, p.Period_New, supplementary, p.DeclarationType, _version, datumUitgifteEvriroNr );
 				if (Log.Messages.Count > 0)
 				{
 					wiz.Step_Next_Change( "Messages" );
@@ -657,7 +655,7 @@ namespace Melviria.EvriroXML
 		public bool Handle_DroppedFiles( EvriroSchoonmaak evriroSchoonmaak, Properties p, Melviria.DragAndDrop dragAndDrop )
 		{
 			bool resultOk = false;
-			bool resultElse = true;
+			bool allFilesOk = true;
 			try
 			{
 				foreach (Melviria.DroppedFile file in dragAndDrop)
@@ -665,16 +663,16 @@ namespace Melviria.EvriroXML
 					bool resumeIsBlockedFor = false;
 					string error = "";
 					resultOk = Methods.HandleFiles( p.DalCor, file.Content, ref resumeIsBlockedFor, ref error );
-					// resultElse collects all results with AND, so one failed file makes the whole
+					// allFilesOk collects all results with AND, so one failed file makes the whole
 					// drop fail, even when later files succeed.
-					resultElse = resultElse && resultOk;
+					allFilesOk = allFilesOk && resultOk;
 					if (!resultOk && error != "")
 						evriroSchoonmaak.ShowMessageBox( error );
 					// The blocked flag is overwritten for each file, so the state of the last file
 					// decides whether the wizard stays blocked.
 					Log.ResumeIsBlocked = resumeIsBlockedFor;
 				}
-				return resultElse;
+				return allFilesOk;
 			}
 			catch (Exception e)
 			{
@@ -1026,8 +1024,7 @@ namespace Melviria.EvriroXML
 				//-------------------------------------------------------------------
 				Log.Person_NotSelected = new List<string>();
 				Log.Person_Selected = new List<string>();
-				var dataGridViewMTTB = evriroSchoonmaak.Grid_Person;
-				foreach (DataGridViewRow row in dataGridViewMTTB.Rows)
+				foreach (DataGridViewRow row in evriroSchoonmaak.Grid_Person.Rows)
 				{
 					// Convert.ToBoolean gives false for a null cell, so a row that was never
 					// ticked counts as not selected.
@@ -1164,15 +1161,15 @@ namespace Melviria.EvriroXML
 			{
 				foreach(Structs.ChoiceType choice in evriroSchoonmaak.ReportList.SelectedItems)
 				{
-					DataTable data1 = p.DalCor.Execute_Table( " SELECT * FROM EvriroXML_Bericht " +
+					DataTable berichtTable = p.DalCor.Execute_Table( " SELECT * FROM EvriroXML_Bericht " +
 						" WHERE BerichtId = " + choice.ChoiceKey );
-					DataTable data2 = p.DalCor.Execute_Table( " SELECT * FROM EvriroXML_BerichtDetail " +
-						" WHERE BerichtId = " + data1.Rows[0]["BerichtId"].ToString() );
-					data1.TableName = "EvriroXML_Bericht";
-					data2.TableName = "EvriroXML_BerichtDetail";
+					DataTable berichtDetailTable = p.DalCor.Execute_Table( " SELECT * FROM EvriroXML_BerichtDetail " +
+						" WHERE BerichtId = " + berichtTable.Rows[0]["BerichtId"].ToString() );
+					berichtTable.TableName = "EvriroXML_Bericht";
+					berichtDetailTable.TableName = "EvriroXML_BerichtDetail";
 					DataSet data = new DataSet();
-					data.Tables.Add( data1 );
-					data.Tables.Add( data2 );
+					data.Tables.Add( berichtTable );
+					data.Tables.Add( berichtDetailTable );
 					Methods.ReportPreview( "EvriroSchoonmaak", data );
 
 				}

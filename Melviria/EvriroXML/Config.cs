@@ -7,8 +7,8 @@ namespace Melviria.EvriroXML
 		/// <summary>
 		/// Opened once per process; every read and write shares this object and its file.
 		/// </summary>
-		private static Configuration _ConfigManager = ConfigurationManager.OpenExeConfiguration( ConfigurationUserLevel.None );
-		private static AppSettingsSection _AppSettings = _ConfigManager.AppSettings;
+		private static Configuration _Configuration = ConfigurationManager.OpenExeConfiguration( ConfigurationUserLevel.None );
+		private static AppSettingsSection _AppSettings = _Configuration.AppSettings;
 
 		public static string AppSettings( string keyName )
 		{ //return
@@ -23,7 +23,7 @@ namespace Melviria.EvriroXML
 			try
 			{
 				_AppSettings.Settings[keyName].Value = value;
-				_ConfigManager.Save( ConfigurationSaveMode.Modified );
+				_Configuration.Save( ConfigurationSaveMode.Modified );
 				// Without the refresh, later ConfigurationManager reads keep the cached section
 				// and miss the saved value.
 				ConfigurationManager.RefreshSection( "appSettings" );
@@ -32,23 +32,23 @@ namespace Melviria.EvriroXML
 			catch { return false; }
 		}
 
-		public static bool AppSettings( string keyName, string value, bool createSection )
+		public static bool AppSettings( string keyName, string value, bool createKey )
 		{ //attempt to set. if error, try to create it and then set. wait for save completion.
 			try
 			{ //figure it exists:
 				_AppSettings.Settings[keyName].Value = value;
-				_ConfigManager.Save( ConfigurationSaveMode.Modified );
+				_Configuration.Save( ConfigurationSaveMode.Modified );
 				ConfigurationManager.RefreshSection( "appSettings" );
 				return true;
 			}
 			catch
 			{ //event that it doesnt - create and try again.
 				// A missing key throws above; only then is it added.
-				if ( !createSection ) { return false; } //not being created?
+				if ( !createKey ) { return false; } //not being created?
 				try
 				{ //create it here.
 					_AppSettings.Settings.Add( keyName, value );
-					_ConfigManager.Save( ConfigurationSaveMode.Modified );
+					_Configuration.Save( ConfigurationSaveMode.Modified );
 					ConfigurationManager.RefreshSection( "appSettings" );
 					return true;
 				}

@@ -10,8 +10,7 @@ namespace Melviria.EvriroXML
         /// </summary>
         public static Assembly GetInfo()
         {
-            Assembly AssemblyInfo = Assembly.GetExecutingAssembly();
-            return (AssemblyInfo);
+            return Assembly.GetExecutingAssembly();
         }
     }
 }

@@ -14,9 +14,7 @@ namespace Melviria.EvriroXML
         /// </summary>
         public static Assembly GetInfo()
         {
-            Assembly myInfo;
-            myInfo = Assembly.GetExecutingAssembly();
-            return myInfo;
+            return Assembly.GetExecutingAssembly();
         }
     }
 }
