@@ -1042,6 +1042,13 @@ namespace Melviria.EvriroXML
                 value = Remove_UnlawfulChars(value, ruleName);
             }
 
+            // MaxLength reads only the first "(n)": a picture of more parts (an L, decimals or
+            // "(in centen)") would lose its suffix or decimals, so such a value is left whole.
+            if (Rules[ruleName].Format.IndexOf('(') != Rules[ruleName].Format.LastIndexOf('('))
+            {
+                return value;
+            }
+
             return value.Substring(0, MaxLength(value.Length, Rules[ruleName].Format));
         }
         #endregion

@@ -76,5 +76,15 @@ namespace EvriroSchoonmaak.Tests
             Assert.Equal("-1234", l.WerknemerControletotalen.TotalePremiesWN);
             Assert.Equal("-1234", z[1].Werkgevers["123456789"].WerkgeverControletotalen.TotalePremiesWG);
         }
+
+        [Fact]
+        public void TruncateCutsANameToItsLengthAndLeavesNumbersOfMorePartsWhole()
+        {
+            Validate validate = new Validate();
+
+            Assert.Equal("Schoonmaakbedrijf De B", validate.Truncate("Schoonmaakbedrijf De Bezem BV", "Werkgever.Naam", false));
+            Assert.Equal("123456789L01", validate.Truncate("123456789L01", "Werkgever.Loonheffingennummer", false));
+            Assert.Equal("38,50", validate.Truncate("38,50", "LoonPeriode.UitbetaaldeUren", false));
+        }
     }
 }
