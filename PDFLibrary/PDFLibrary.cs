@@ -526,14 +526,19 @@ namespace PDFLibrary
         }
 
         /// <summary>
-        /// Only the first document of the collection is printed, and an empty collection leaves
-        /// dCurrentDoc at its previous value.
+        /// Only the first document of the collection is printed; an empty collection cancels the
+        /// print, so no earlier document is printed again.
         /// </summary>
         private static void DoBeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             if (pcPrintDocs.ItemCount() > 0)
             {
                 dCurrentDoc = pcPrintDocs.Item(0).ABCPDFDoc;
+            }
+            else
+            {
+                e.Cancel = true;
+                return;
             }
             // Unless some pages were chosen, every page is printed: each copy runs from FromPage to ToPage.
             if (pdDoc.PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages) { pdDoc.PrinterSettings.FromPage = 1; pdDoc.PrinterSettings.ToPage = dCurrentDoc.PageCount; }
@@ -549,6 +554,8 @@ namespace PDFLibrary
 
         private static void DoEndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
+            // A print cancelled at its start has changed no document, and may have none.
+            if (e.Cancel) return;
             dCurrentDoc.PageNumber = mPageSaved;
             dCurrentDoc.Rect.String = dCurrentDoc.CropBox.String;
         }

@@ -205,6 +205,16 @@ namespace PDFLibrary.Tests
 
             Assert.Equal(2, ((PreviewPrintController)print.PrintController).GetPreviewPageInfo().Length);
             Assert.Equal(1, print.PrinterSettings.Copies);
+
+            // An empty collection prints nothing, with or without a document printed before.
+            library.GetField("pcPrintDocs", own).SetValue(null, new PDFObjectCol());
+            foreach (object earlier in new[] { library.GetField("dCurrentDoc", own).GetValue(null), null })
+            {
+                library.GetField("dCurrentDoc", own).SetValue(null, earlier);
+                print.PrintController = new PreviewPrintController();
+                print.Print();
+                Assert.Empty(((PreviewPrintController)print.PrintController).GetPreviewPageInfo());
+            }
         }
 
         [Fact]
