@@ -70,7 +70,8 @@ namespace PDFLibrary
 
         /// <summary>
         /// Scales the image to the A4 width, applies dScaleFactor, then puts it iWidthOffset from
-        /// the right edge and iHeightOffset from the bottom.
+        /// the right edge and iHeightOffset from the bottom. The PDF is saved beside the image, under
+        /// its name plus ".pdf", and that path is returned.
         /// </summary>
         public static string ToA4PDF(string sInput, int iWidthOffset, int iHeightOffset, double dScaleFactor, bool bTransparent)
         {
@@ -96,7 +97,8 @@ namespace PDFLibrary
             printDoc.Rect.Right = printDoc.MediaBox.Right - iWidthOffset;
             printDoc.AddImageBitmap(bmp, bTransparent);
             bmp.Dispose();
-            printDoc.Save(@"C:\TESTMAP\OUT.pdf");
+            sReturn = sInput + ".pdf";
+            printDoc.Save(sReturn);
             printDoc.Clear();
             return sReturn;
         }

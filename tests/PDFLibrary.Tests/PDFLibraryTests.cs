@@ -130,14 +130,9 @@ namespace PDFLibrary.Tests
                 using (Graphics g = Graphics.FromImage(logo)) g.Clear(Color.Navy);
                 logo.Save(image);
             }
-            // The output path is the code's own; under mono with MONO_IOMAP it lies below the
-            // current folder.
-            Directory.CreateDirectory("C:/TESTMAP");
-            File.Delete("C:/TESTMAP/OUT.pdf");
+            Assert.Equal(image + ".pdf", PDFLibrary.ToA4PDF(image, 20, 30, 0.5, false));
 
-            Assert.Equal("", PDFLibrary.ToA4PDF(image, 20, 30, 0.5, false));
-
-            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open("C:/TESTMAP/OUT.pdf"))
+            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(image + ".pdf"))
             {
                 UglyToad.PdfPig.Content.Page page = pdf.GetPage(1);
                 Assert.Equal(new[] { 1, 595, 842 }, new[] { pdf.NumberOfPages, (int)page.Width, (int)page.Height });
